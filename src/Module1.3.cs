@@ -7,7 +7,6 @@ using System.Security;
 using System.Security.Permissions;
 using System.Threading;
 using System.Windows;
-using UploadingModelInterop;
 using WindowsUI;
 using WindowsUI.Scripting;
 using WindowsUI.UploadtoServer;

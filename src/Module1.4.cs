@@ -706,8 +706,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Binary search over the WPF combo box items, ordered by string.Compare, returning the low
-    /// bound. With items apple, cherry, plum and "banana", middle starts at 1 (cherry &gt; banana,
+    /// Binary search over the WPF combo box items, ordered by string.Compare, returning the index
+    /// of an exact match, else the low bound. With items apple, cherry, plum and "banana", middle starts at 1 (cherry &gt; banana,
     /// so high = 0), then middle 0 (apple &lt; banana, so low = 1), then low &gt; high and 1 is
     /// returned, the slot where banana would go.
     /// </summary>
@@ -740,9 +740,8 @@ internal partial class Module1
                         {
                             if (comparison <= 0)
                             {
-                                // An exact match stops the search and returns the current low
-                                // bound.
-                                break;
+                                // An exact match stops the search and returns its index.
+                                return middle;
                             }
 
                             high = middle - 1;
@@ -764,7 +763,7 @@ internal partial class Module1
             }
         }
 
-        // Low is the result both on an early exact-match stop and when the bounds cross.
+        // Low is the result when the bounds cross without a match.
         return low;
     }
 

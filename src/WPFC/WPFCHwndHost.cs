@@ -37,6 +37,7 @@ namespace WPFC
 
         protected override unsafe void DestroyWindowCore(System.Runtime.InteropServices.HandleRef hwnd)
         {
+            WPFCHelper.RemoveHwndObject(this.mHostHwnd);
             DestroyWindow(this.mHostHwnd);
         }
 
@@ -86,6 +87,8 @@ namespace WPFC
         {
             this.mControlHwnd   = null;
             this.mControlParent = null;
+            mElement.GotKeyboardFocus += OnGotKeyboardFocus;
+            mElement.AddHandler(Button.ClickEvent, new RoutedEventHandler(OnClick));
         }
 
         public unsafe void SetControlHwnd(HWND__* controlHWnd)

@@ -110,7 +110,7 @@ namespace WPFC
             Image img = sender as Image;
             if (img!=null)
             {
-                ListView lview = WPFCHelper.FindVisualParent(img, typeof(ListView));
+                ListView lview = WPFCHelper.FindVisualParent(img, typeof(ListView)) as ListView;
 
                 if (lview != null && IsDragIcon(img))
                     lview.Cursor = CurCursor(lview, WPFCListCtrl.CURSOR4LISTVIEW.DRAG_MOUSEHOV);
@@ -122,7 +122,7 @@ namespace WPFC
             Image img = sender as Image;
             if (img != null)
             {
-                ListView lview = WPFCHelper.FindVisualParent(img, typeof(ListView));
+                ListView lview = WPFCHelper.FindVisualParent(img, typeof(ListView)) as ListView;
                 if (lview != null)
                 {
                     if (e.LeftButton != MouseButtonState.Pressed || MovingSrcRow == -1)
@@ -156,7 +156,7 @@ namespace WPFC
             Image img = sender as Image;
             if (img != null)
             {
-                ListView lview = WPFCHelper.FindVisualParent(img, typeof(ListView));
+                ListView lview = WPFCHelper.FindVisualParent(img, typeof(ListView)) as ListView;
 
                 if (lview != null)
                     lview.Cursor = CurCursor(lview, WPFCListCtrl.CURSOR4LISTVIEW.DEFAULT);

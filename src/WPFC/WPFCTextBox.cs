@@ -148,6 +148,7 @@ namespace WPFC
 
                 Thickness passPadding = passbox.Padding;
                 passPadding.Right += CAPS_INDICATOR_WIDTH;
+                passbox.Padding = passPadding;
             }
             else if (passbox.Background != null)
             {
@@ -155,6 +156,7 @@ namespace WPFC
                 {
                     Thickness passPadding = passbox.Padding;
                     passPadding.Right -= CAPS_INDICATOR_WIDTH;
+                    passbox.Padding = passPadding;
                 }
             }
 

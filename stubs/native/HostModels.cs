@@ -1,0 +1,139 @@
+/*
+ * Stand-in for the host's native models that the binding reads and writes: the button bar's
+ * button, popover, calc-properties and segmented-bar models with their controllers and HUD context,
+ * the application services, the native error object, and the host's window-closing notice. The
+ * getters and setters (kio, kip, kja ... kjq) read and write the models' fields.
+ */
+using System.Runtime.InteropServices;
+using ClientUI_ButtonBar;
+
+namespace ClientUI_ButtonBar
+{
+    [StructLayout(LayoutKind.Sequential)]
+    internal struct ButtonModel
+    {
+        public int m_borderStyle;
+        public int m_glyphPosition;
+        public int m_glyphSize;
+        public bool m_isRealButton;
+        public bool m_isPopoverButton;
+        public bool m_hasHandoverCursor;
+        public bool m_hasAction;
+        public bool m_hasPerformScript;
+    }
+
+    [StructLayout(LayoutKind.Sequential)]
+    internal struct PopoverModel
+    {
+        public int m_edgeDirection;
+        public bool m_showTitleBar;
+    }
+
+    /// <summary>
+    /// The calculation properties of a button or popover; the popover model is viewed as one.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    internal struct CalcPropertiesModel
+    {
+        public int m_calcState;
+    }
+
+    [StructLayout(LayoutKind.Sequential)]
+    internal struct SegmentedBarModel
+    {
+        public int m_count;
+        public int m_currentIndex;
+        public bool m_canAddObject;
+    }
+
+    [StructLayout(LayoutKind.Sequential)]
+    internal unsafe struct ButtonController
+    {
+        public ButtonModel* m_model;
+    }
+
+    [StructLayout(LayoutKind.Sequential)]
+    internal unsafe struct SegmentsController
+    {
+        public SegmentedBarModel* m_model;
+    }
+
+    [StructLayout(LayoutKind.Sequential)]
+    internal struct HUDContext
+    {
+        public int m_hudUIProperty;
+    }
+}
+
+[StructLayout(LayoutKind.Sequential)]
+internal struct CAppServices
+{
+    public int m_languageId;
+}
+
+/// <summary>
+/// A native error, counted by the references held to it.
+/// </summary>
+[StructLayout(LayoutKind.Sequential)]
+internal struct IError
+{
+    public int m_refCount;
+}
+
+internal partial class Module1
+{
+    /// <summary>
+    /// The window that has the keyboard focus on the host's side.
+    /// </summary>
+    internal static unsafe HWND__* sFocusedWindow;
+
+    internal static unsafe int kio(ButtonModel* model) => model->m_borderStyle;
+
+    internal static unsafe void kip(ButtonModel* model, int value) => model->m_borderStyle = value;
+
+    internal static unsafe int kjq(ButtonModel* model) => model->m_glyphPosition;
+
+    internal static unsafe int kjo(ButtonModel* model) => model->m_glyphSize;
+
+    internal static unsafe bool kjn(ButtonModel* model) => model->m_isRealButton;
+
+    internal static unsafe bool kjm(ButtonModel* model) => model->m_isPopoverButton;
+
+    internal static unsafe bool kjl(ButtonModel* model) => model->m_hasHandoverCursor;
+
+    internal static unsafe void kjk(ButtonModel* model, bool value) => model->m_hasHandoverCursor = value;
+
+    internal static unsafe bool kjj(ButtonModel* model) => model->m_hasAction;
+
+    internal static unsafe bool kji(ButtonModel* model) => model->m_hasPerformScript;
+
+    internal static unsafe int kjh(PopoverModel* model) => model->m_edgeDirection;
+
+    internal static unsafe void kjg(PopoverModel* model, int value) => model->m_edgeDirection = value;
+
+    internal static unsafe bool kjf(PopoverModel* model) => model->m_showTitleBar;
+
+    internal static unsafe void kje(PopoverModel* model, bool value) => model->m_showTitleBar = value;
+
+    internal static unsafe bool kja(SegmentedBarModel* model) => model->m_canAddObject;
+
+    internal static unsafe int kjb(SegmentedBarModel* model) => model->m_count;
+
+    internal static unsafe int kjc(SegmentedBarModel* model) => model->m_currentIndex;
+
+    /// <summary>
+    /// Drops one reference to the native error.
+    /// </summary>
+    internal static unsafe void ReleaseError(IError* error)
+    {
+        error->m_refCount--;
+    }
+
+    /// <summary>
+    /// A window is closing: the keyboard focus goes to the window named for it.
+    /// </summary>
+    internal static unsafe void ide(HWND__* hwnd, HWND__* hwndToFocus)
+    {
+        sFocusedWindow = hwndToFocus;
+    }
+}
