@@ -35,6 +35,17 @@ internal class ManagedButtonInteropModel : IManagedButtonModel, INotifyPropertyC
 
     List<ScriptOptionTypeListItemModel> mMangedAvailableScriptOptionTypes;
 
+    public unsafe ManagedButtonInteropModel(ButtonModel* cppModel, ButtonController* cppController, HUDContext* contextHUD, List<StepActionTypeListItemModel> availableStepActionTypes, List<ScriptOptionTypeListItemModel> availableScriptOptionTypes)
+    {
+        mCppModel = cppModel;
+        mCppController = cppController;
+        mCppContextHUD = contextHUD;
+        // As in the popover model, the nested calc-properties model wraps the same native object.
+        mManagedCalcProperties = new ManagedCalcPropertiesInteropModel((CalcPropertiesModel*)(void*)cppModel);
+        mManagedAvailableStepActionTypes = availableStepActionTypes;
+        mMangedAvailableScriptOptionTypes = availableScriptOptionTypes;
+    }
+
     private void ReleaseResources()
     {
         mManagedCalcProperties = null;

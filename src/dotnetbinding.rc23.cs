@@ -24,6 +24,11 @@ internal class ManagedSegmentsInteropModel : IManagedSegmentsModel, INotifyPrope
 
     List<SegmentTypeListItemModel> mManagedAvailableTypes;
 
+    public ManagedSegmentsInteropModel(List<SegmentTypeListItemModel> availableTypes)
+    {
+        mManagedAvailableTypes = availableTypes;
+    }
+
     private void ReleaseResources()
     {
         mManagedAvailableTypes = null;
@@ -75,7 +80,7 @@ internal class ManagedSegmentsInteropModel : IManagedSegmentsModel, INotifyPrope
             SegmentedBarModel* ptr = mCppModel;
             if (ptr != null)
             {
-                result = Module1.kjb(ptr);
+                result = Module1.kjc(ptr);
             }
 
             return result;

@@ -13,6 +13,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Security;
+using System.Text;
 
 internal partial class Module1
 {
@@ -135,6 +136,19 @@ namespace msclr.interop
 	internal class NativeBufferHolder : context_node_base, IDisposable
 	{
 		private unsafe sbyte* _ptr;
+
+		/// <summary>
+		/// Copies the string as narrow characters of the system code page, ended by a zero, into
+		/// native memory, keeps it so it can be freed, and writes its address into the caller's slot.
+		/// </summary>
+		public unsafe NativeBufferHolder(sbyte** _to_object, string _from_object)
+		{
+			byte[] bytes = Encoding.Default.GetBytes(_from_object);
+			_ptr = (sbyte*)Module1.AllocateMemory((ulong)bytes.Length + 1);
+			Marshal.Copy(bytes, 0, (IntPtr)_ptr, bytes.Length);
+			_ptr[bytes.Length] = 0;
+			*_to_object = _ptr;
+		}
 
 		private unsafe void __dtor__ptr()
 		{

@@ -25,9 +25,9 @@ internal partial class Module1
 
     private const ulong NonUserSize = 2 * sizeof(ulong) + BigAllocationAlignment - 1;
 
-    internal static unsafe delegate*<void>* __onexitbegin_app_domain;
+    internal static unsafe void* __onexitbegin_app_domain;
 
-    internal static unsafe delegate*<void>* __onexitend_app_domain;
+    internal static unsafe void* __onexitend_app_domain;
 
     internal static ulong __exit_list_size_app_domain;
 
@@ -136,18 +136,18 @@ internal partial class Module1
         {
             return -1;
         }
-        delegate*<void>* begin = (delegate*<void>*)DecodePointer(__onexitbegin_app_domain);
-        delegate*<void>* end = (delegate*<void>*)DecodePointer(__onexitend_app_domain);
+        void** begin = (void**)DecodePointer(__onexitbegin_app_domain);
+        void** end = (void**)DecodePointer(__onexitend_app_domain);
         ulong count = (ulong)(end - begin);
         if (count == __exit_list_size_app_domain)
         {
             __exit_list_size_app_domain = count * 2;
-            begin = (delegate*<void>*)Marshal.ReAllocHGlobal((IntPtr)begin, (IntPtr)(long)(count * 2 * (ulong)sizeof(void*))).ToPointer();
+            begin = (void**)Marshal.ReAllocHGlobal((IntPtr)begin, (IntPtr)(long)(count * 2 * (ulong)sizeof(void*))).ToPointer();
             end = begin + count;
-            __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(begin);
+            __onexitbegin_app_domain = EncodePointer(begin);
         }
-        *end = (delegate*<void>)EncodePointer(handler);
-        __onexitend_app_domain = (delegate*<void>*)EncodePointer(end + 1);
+        *end = EncodePointer(handler);
+        __onexitend_app_domain = EncodePointer(end + 1);
         return 0;
     }
 
