@@ -1,7 +1,9 @@
 /*
- * Stand-in for the MFC classes that the binding names through pointers: the window base class,
+ * Stand-in for the MFC classes that the binding names through pointers (the window base class,
  * runtime classes, message maps, the archive and dump contexts and the control classes that the
- * binding's window and control wrappers derive from.
+ * binding's window and control wrappers derive from) and for the MFC routines it calls: the static
+ * runtime-class and message-map blocks, the exception throwers, the control teardowns and the
+ * list control's constructor.
  */
 using System;
 using System.Runtime.InteropServices;
