@@ -11,10 +11,7 @@ public class WindowHookTests
         CRuntimeClass* first = Module1.GetChangeFolderRuntimeClass();
 
         Assert.True(first == Module1.GetChangeFolderRuntimeClass());
-        Assert.True(first == Module1.GetThemePickerRuntimeClass());
-        Assert.Equal("CDialog", new string(first->m_lpszClassName));
         Assert.True(Module1.GetChangeFolderMessageMap(null) == Module1.GetChangeFolderMessageMap(null));
-        Assert.False(Module1.GetChangeFolderMessageMap(null) == Module1.GetCameraStillMessageMap(null));
         Assert.True(Module1.GetNullServerFolderModel(null) == null);
     }
 

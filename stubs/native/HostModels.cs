@@ -35,7 +35,7 @@ namespace ClientUI_ButtonBar
     [StructLayout(LayoutKind.Sequential)]
     internal struct CalcPropertiesModel
     {
-        public int m_calcState;
+        private long _data;
     }
 
     [StructLayout(LayoutKind.Sequential)]
@@ -47,28 +47,28 @@ namespace ClientUI_ButtonBar
     }
 
     [StructLayout(LayoutKind.Sequential)]
-    internal unsafe struct ButtonController
+    internal struct ButtonController
     {
-        public ButtonModel* m_model;
+        private long _data;
     }
 
     [StructLayout(LayoutKind.Sequential)]
-    internal unsafe struct SegmentsController
+    internal struct SegmentsController
     {
-        public SegmentedBarModel* m_model;
+        private long _data;
     }
 
     [StructLayout(LayoutKind.Sequential)]
     internal struct HUDContext
     {
-        public int m_hudUIProperty;
+        private long _data;
     }
 }
 
 [StructLayout(LayoutKind.Sequential)]
 internal struct CAppServices
 {
-    public int m_languageId;
+    private long _data;
 }
 
 /// <summary>

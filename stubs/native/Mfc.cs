@@ -31,9 +31,9 @@ public unsafe struct CWnd
 }
 
 [StructLayout(LayoutKind.Sequential)]
-internal unsafe struct CObject
+internal struct CObject
 {
-    public void* vftable;
+    private long _data;
 }
 
 /// <summary>
@@ -57,24 +57,21 @@ internal unsafe struct AFX_MSGMAP
 }
 
 [StructLayout(LayoutKind.Sequential)]
-internal unsafe struct CDataExchange
+internal struct CDataExchange
 {
-    public int m_bSaveAndValidate;
-    public CWnd* m_pDlgWnd;
+    private long _data;
 }
 
 [StructLayout(LayoutKind.Sequential)]
-internal unsafe struct CDumpContext
+internal struct CDumpContext
 {
-    public int m_nDepth;
-    public void* m_pFile;
+    private long _data;
 }
 
 [StructLayout(LayoutKind.Sequential)]
-internal unsafe struct CArchive
+internal struct CArchive
 {
-    public int m_nMode;
-    public void* m_pFile;
+    private long _data;
 }
 
 [StructLayout(LayoutKind.Sequential)]
