@@ -707,7 +707,8 @@ internal partial class Module1
 
     /// <summary>
     /// Binary search over the WPF combo box items, ordered by string.Compare, returning the index
-    /// of an exact match, else the low bound. With items apple, cherry, plum and "banana", middle starts at 1 (cherry &gt; banana,
+    /// of an exact match, else the low bound.
+    /// With items apple, cherry, plum and "banana", middle starts at 1 (cherry &gt; banana,
     /// so high = 0), then middle 0 (apple &lt; banana, so low = 1), then low &gt; high and 1 is
     /// returned, the slot where banana would go.
     /// </summary>
@@ -763,7 +764,7 @@ internal partial class Module1
             }
         }
 
-        // Low is the result when the bounds cross without a match.
+        // Low is the result when the search ends without a match.
         return low;
     }
 

@@ -83,7 +83,7 @@ namespace WPFC
             return WPFCHelper.FindVisualParent(obj as DependencyObject, typeof(ListViewItem)) as ListViewItem;
         }
 
-        //The cursor the native list control gives for the state, else the WPF one.
+        //The cursor the native list control gives for the state, else null (the list's default).
         internal static unsafe Cursor CurCursor(ListView lview, WPFCListCtrl.CURSOR4LISTVIEW type)
         {
             CWnd*    ctrl = GetCPPListViewPtr(WPFCHelper.GetObjectHwnd(lview));
@@ -93,7 +93,7 @@ namespace WPFC
                 return CursorInteropHelper.Create(new CursorHandle(icon));
             }
 
-            return (type == WPFCListCtrl.CURSOR4LISTVIEW.DRAG_MOUSEHOV) ? Cursors.SizeNS : null;
+            return null;
         }
 
         //The drag icon of a row is the image its template names DRAG_ICON_NAME.

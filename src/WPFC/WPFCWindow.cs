@@ -28,8 +28,18 @@ namespace WPFC
         public WPFCWindow()
         {
             this.mClosing = false;
-            AddHandler(Keyboard.PreviewGotKeyboardFocusEvent, new KeyboardFocusChangedEventHandler((sender, e) => NextFocusObject = e.NewFocus), true);
-            AddHandler(Keyboard.GotKeyboardFocusEvent, new KeyboardFocusChangedEventHandler((sender, e) => NextFocusObject = null), true);
+            AddHandler(Keyboard.PreviewGotKeyboardFocusEvent, new KeyboardFocusChangedEventHandler(OnFocusMoving), true);
+            AddHandler(Keyboard.GotKeyboardFocusEvent, new KeyboardFocusChangedEventHandler(OnFocusMoved), true);
+        }
+
+        private void OnFocusMoving(object sender, KeyboardFocusChangedEventArgs e)
+        {
+            NextFocusObject = e.NewFocus;
+        }
+
+        private void OnFocusMoved(object sender, KeyboardFocusChangedEventArgs e)
+        {
+            NextFocusObject = null;
         }
 
         //The element keyboard focus is moving to, until it got there.

@@ -233,20 +233,21 @@ namespace WindowsUI
     {
     }
 
-    // The host library registers its global WPF event handlers here; the stand-in only counts
-    // the calls made.
+    /// <summary>
+    /// The host library registers its global WPF event handlers here; the stand-in has none to
+    /// register.
+    /// </summary>
     public static class GlobalEventHandler
     {
-        private static int registrationCount;
-
         public static void RegisterHandlers()
         {
-            registrationCount++;
         }
     }
 
-    // Default-browser helper: the stand-in keeps whether a default browser is open in a static
-    // flag, which closing clears.
+    /// <summary>
+    /// Default-browser helper: the stand-in keeps whether a default browser is open in a static
+    /// flag, which closing clears.
+    /// </summary>
     public class WPFAssists
     {
         private static bool defaultBrowserOpen;

@@ -1,8 +1,9 @@
 /*
  * Stand-in for the C++ runtime and standard library routines of the native image: operator new and
  * delete, the vector allocator's large aligned blocks, the app domain's exit list, the 32-byte wide
- * string, and the destructors, moves and range clears of vectors, lists and owned blocks. Memory
- * comes from Marshal.AllocHGlobal and goes back to Marshal.FreeHGlobal.
+ * string, the destructors, moves and range clears of vectors, lists and owned blocks, and the release
+ * of the native handle cells (FreeGCRoot, ier, ioh). Memory comes from Marshal.AllocHGlobal and goes
+ * back to Marshal.FreeHGlobal.
  */
 using System;
 using System.Runtime.InteropServices;
@@ -121,6 +122,7 @@ internal partial class Module1
     /// <summary>
     /// True while the app domain has no exit list yet.
     /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool kic()
     {
         return __onexitbegin_app_domain == null;
@@ -277,41 +279,95 @@ internal partial class Module1
         hpu((NativeVectorBuffer*)target);
     }
 
-    internal static unsafe void hpr(dx* vector) => ReleaseVector(vector);
+    internal static unsafe void hpr(dx* vector)
+    {
+        ReleaseVector(vector);
+    }
 
-    internal static unsafe void hps(ShortList* vector) => ReleaseVector(vector);
+    internal static unsafe void hps(ShortList* vector)
+    {
+        ReleaseVector(vector);
+    }
 
-    internal static unsafe void hpt(dm* vector) => ReleaseVector(vector);
+    internal static unsafe void hpt(dm* vector)
+    {
+        ReleaseVector(vector);
+    }
 
-    internal static unsafe void hqc(ea* vector) => ReleaseVector(vector);
+    internal static unsafe void hqc(ea* vector)
+    {
+        ReleaseVector(vector);
+    }
 
-    internal static unsafe void hse(ew* vector) => ReleaseVector(vector);
+    internal static unsafe void hse(ew* vector)
+    {
+        ReleaseVector(vector);
+    }
 
-    internal static unsafe void hsf(ex* vector) => ReleaseVector(vector);
+    internal static unsafe void hsf(ex* vector)
+    {
+        ReleaseVector(vector);
+    }
 
-    internal static unsafe void imu(LayoutNodeList* vector) => ReleaseVector(vector);
+    internal static unsafe void imu(LayoutNodeList* vector)
+    {
+        ReleaseVector(vector);
+    }
 
-    internal static unsafe void irh(ViewList* vector) => ReleaseVector(vector);
+    internal static unsafe void irh(ViewList* vector)
+    {
+        ReleaseVector(vector);
+    }
 
-    internal static unsafe void irj(NodeList* vector) => ReleaseVector(vector);
+    internal static unsafe void irj(NodeList* vector)
+    {
+        ReleaseVector(vector);
+    }
 
-    internal static unsafe void irk(SegmentList* vector) => ReleaseVector(vector);
+    internal static unsafe void irk(SegmentList* vector)
+    {
+        ReleaseVector(vector);
+    }
 
-    internal static unsafe void irl(SlotList* vector) => ReleaseVector(vector);
+    internal static unsafe void irl(SlotList* vector)
+    {
+        ReleaseVector(vector);
+    }
 
-    internal static unsafe void irm(BucketList* vector) => ReleaseVector(vector);
+    internal static unsafe void irm(BucketList* vector)
+    {
+        ReleaseVector(vector);
+    }
 
-    internal static unsafe void itg(JlList* vector) => ReleaseVector(vector);
+    internal static unsafe void itg(JlList* vector)
+    {
+        ReleaseVector(vector);
+    }
 
-    internal static unsafe void iua(JuList* vector) => ReleaseVector(vector);
+    internal static unsafe void iua(JuList* vector)
+    {
+        ReleaseVector(vector);
+    }
 
-    internal static unsafe void iuc(JvList* vector) => ReleaseVector(vector);
+    internal static unsafe void iuc(JvList* vector)
+    {
+        ReleaseVector(vector);
+    }
 
-    internal static unsafe void jcx(NcList* vector) => ReleaseVector(vector);
+    internal static unsafe void jcx(NcList* vector)
+    {
+        ReleaseVector(vector);
+    }
 
-    internal static unsafe void jcy(nf* vector) => ReleaseVector(vector);
+    internal static unsafe void jcy(nf* vector)
+    {
+        ReleaseVector(vector);
+    }
 
-    internal static unsafe void destroyMenuItemVector(MenuItemVector* vector) => ReleaseVector(vector);
+    internal static unsafe void destroyMenuItemVector(MenuItemVector* vector)
+    {
+        ReleaseVector(vector);
+    }
 
     /// <summary>
     /// Moves the elements from first up to last to dest; the ranges may overlap.
@@ -322,15 +378,30 @@ internal partial class Module1
         Buffer.MemoryCopy(first, dest, size, size);
     }
 
-    internal static unsafe void hqk(int* first, int* last, int* dest, dy* allocator) => MoveRange(first, last, dest);
+    internal static unsafe void hqk(int* first, int* last, int* dest, dy* allocator)
+    {
+        MoveRange(first, last, dest);
+    }
 
-    internal static unsafe void iso(short* first, short* last, short* dest, ShortAllocator* allocator) => MoveRange(first, last, dest);
+    internal static unsafe void iso(short* first, short* last, short* dest, ShortAllocator* allocator)
+    {
+        MoveRange(first, last, dest);
+    }
 
-    internal static unsafe void isl(IScriptView** first, IScriptView** last, IScriptView** dest, ViewAllocator* allocator) => MoveRange(first, last, dest);
+    internal static unsafe void isl(IScriptView** first, IScriptView** last, IScriptView** dest, ViewAllocator* allocator)
+    {
+        MoveRange(first, last, dest);
+    }
 
-    internal static unsafe void ism(IScriptNode** first, IScriptNode** last, IScriptNode** dest, NodeAllocator* allocator) => MoveRange(first, last, dest);
+    internal static unsafe void ism(IScriptNode** first, IScriptNode** last, IScriptNode** dest, NodeAllocator* allocator)
+    {
+        MoveRange(first, last, dest);
+    }
 
-    internal static unsafe void inf(ILayoutNode** first, ILayoutNode** last, ILayoutNode** dest, LayoutNodeAllocator* allocator) => MoveRange(first, last, dest);
+    internal static unsafe void inf(ILayoutNode** first, ILayoutNode** last, ILayoutNode** dest, LayoutNodeAllocator* allocator)
+    {
+        MoveRange(first, last, dest);
+    }
 
     /// <summary>
     /// Releases the block whose address the owner holds first, with its size (0 when the owner
@@ -342,22 +413,43 @@ internal partial class Module1
         *(void**)owner = null;
     }
 
-    internal static unsafe void destroyStorageA(ValueStorageA* storage) => FreeOwnedBlock(storage, 0);
+    internal static unsafe void destroyStorageA(ValueStorageA* storage)
+    {
+        FreeOwnedBlock(storage, 0);
+    }
 
-    internal static unsafe void destroyStorageB(ValueStorageB* storage) => FreeOwnedBlock(storage, 0);
+    internal static unsafe void destroyStorageB(ValueStorageB* storage)
+    {
+        FreeOwnedBlock(storage, 0);
+    }
 
-    internal static unsafe void destroyStorageC(ValueStorageC* storage) => FreeOwnedBlock(storage, 0);
+    internal static unsafe void destroyStorageC(ValueStorageC* storage)
+    {
+        FreeOwnedBlock(storage, 0);
+    }
 
-    internal static unsafe void destroyObjectStorage(ObjectStorage* storage) => FreeOwnedBlock(storage, 0);
+    internal static unsafe void destroyObjectStorage(ObjectStorage* storage)
+    {
+        FreeOwnedBlock(storage, 0);
+    }
 
-    internal static unsafe void destroySizedBlock16(SizedBlock16Storage* storage) => FreeOwnedBlock(storage, 16);
+    internal static unsafe void destroySizedBlock16(SizedBlock16Storage* storage)
+    {
+        FreeOwnedBlock(storage, 16);
+    }
 
-    internal static unsafe void destroySizedBlock24(SizedBlock24* storage) => FreeOwnedBlock(storage, 24);
+    internal static unsafe void destroySizedBlock24(SizedBlock24* storage)
+    {
+        FreeOwnedBlock(storage, 24);
+    }
 
     /// <summary>
     /// A node holder releases the 40-byte node it still holds.
     /// </summary>
-    internal static unsafe void destroyListNodeHolder(ListNodeHolder* holder) => FreeOwnedBlock(holder, 40);
+    internal static unsafe void destroyListNodeHolder(ListNodeHolder* holder)
+    {
+        FreeOwnedBlock(holder, 40);
+    }
 
     /// <summary>
     /// The list destructor: a list holds its 40-byte head node and its size; each node begins with
@@ -402,7 +494,13 @@ internal partial class Module1
         *(long*)cell = 0L;
     }
 
-    internal static unsafe void ier(gf* cell) => FreeGCRoot(cell);
+    internal static unsafe void ier(gf* cell)
+    {
+        FreeGCRoot(cell);
+    }
 
-    internal static unsafe void ioh(GpHandle* cell) => FreeGCRoot(cell);
+    internal static unsafe void ioh(GpHandle* cell)
+    {
+        FreeGCRoot(cell);
+    }
 }

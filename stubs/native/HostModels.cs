@@ -4,12 +4,14 @@
  * the application services, the native error object, and the host's window-closing notice. The
  * getters and setters (kio, kip, kja ... kjq) read and write the models' fields.
  */
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using ClientUI_ButtonBar;
 
 namespace ClientUI_ButtonBar
 {
     [StructLayout(LayoutKind.Sequential)]
+    [NativeCppClass]
     internal struct ButtonModel
     {
         public int m_borderStyle;
@@ -23,6 +25,7 @@ namespace ClientUI_ButtonBar
     }
 
     [StructLayout(LayoutKind.Sequential)]
+    [NativeCppClass]
     internal struct PopoverModel
     {
         public int m_edgeDirection;
@@ -33,12 +36,14 @@ namespace ClientUI_ButtonBar
     /// The calculation properties of a button or popover; the popover model is viewed as one.
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
+    [NativeCppClass]
     internal struct CalcPropertiesModel
     {
         private long _data;
     }
 
     [StructLayout(LayoutKind.Sequential)]
+    [NativeCppClass]
     internal struct SegmentedBarModel
     {
         public int m_count;
@@ -47,18 +52,21 @@ namespace ClientUI_ButtonBar
     }
 
     [StructLayout(LayoutKind.Sequential)]
+    [NativeCppClass]
     internal struct ButtonController
     {
         private long _data;
     }
 
     [StructLayout(LayoutKind.Sequential)]
+    [NativeCppClass]
     internal struct SegmentsController
     {
         private long _data;
     }
 
     [StructLayout(LayoutKind.Sequential)]
+    [NativeCppClass]
     internal struct HUDContext
     {
         private long _data;
@@ -66,6 +74,7 @@ namespace ClientUI_ButtonBar
 }
 
 [StructLayout(LayoutKind.Sequential)]
+[NativeCppClass]
 internal struct CAppServices
 {
     private long _data;
@@ -75,6 +84,7 @@ internal struct CAppServices
 /// A native error, counted by the references held to it.
 /// </summary>
 [StructLayout(LayoutKind.Sequential)]
+[NativeCppClass]
 internal struct IError
 {
     public int m_refCount;
@@ -87,39 +97,97 @@ internal partial class Module1
     /// </summary>
     internal static unsafe HWND__* sFocusedWindow;
 
-    internal static unsafe int kio(ButtonModel* model) => model->m_borderStyle;
+    internal static unsafe int kio(ButtonModel* model)
+    {
+        return model->m_borderStyle;
+    }
 
-    internal static unsafe void kip(ButtonModel* model, int value) => model->m_borderStyle = value;
+    internal static unsafe void kip(ButtonModel* model, int value)
+    {
+        model->m_borderStyle = value;
+    }
 
-    internal static unsafe int kjq(ButtonModel* model) => model->m_glyphPosition;
+    internal static unsafe int kjq(ButtonModel* model)
+    {
+        return model->m_glyphPosition;
+    }
 
-    internal static unsafe int kjo(ButtonModel* model) => model->m_glyphSize;
+    internal static unsafe int kjo(ButtonModel* model)
+    {
+        return model->m_glyphSize;
+    }
 
-    internal static unsafe bool kjn(ButtonModel* model) => model->m_isRealButton;
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool kjn(ButtonModel* model)
+    {
+        return model->m_isRealButton;
+    }
 
-    internal static unsafe bool kjm(ButtonModel* model) => model->m_isPopoverButton;
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool kjm(ButtonModel* model)
+    {
+        return model->m_isPopoverButton;
+    }
 
-    internal static unsafe bool kjl(ButtonModel* model) => model->m_hasHandoverCursor;
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool kjl(ButtonModel* model)
+    {
+        return model->m_hasHandoverCursor;
+    }
 
-    internal static unsafe void kjk(ButtonModel* model, bool value) => model->m_hasHandoverCursor = value;
+    internal static unsafe void kjk(ButtonModel* model, bool value)
+    {
+        model->m_hasHandoverCursor = value;
+    }
 
-    internal static unsafe bool kjj(ButtonModel* model) => model->m_hasAction;
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool kjj(ButtonModel* model)
+    {
+        return model->m_hasAction;
+    }
 
-    internal static unsafe bool kji(ButtonModel* model) => model->m_hasPerformScript;
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool kji(ButtonModel* model)
+    {
+        return model->m_hasPerformScript;
+    }
 
-    internal static unsafe int kjh(PopoverModel* model) => model->m_edgeDirection;
+    internal static unsafe int kjh(PopoverModel* model)
+    {
+        return model->m_edgeDirection;
+    }
 
-    internal static unsafe void kjg(PopoverModel* model, int value) => model->m_edgeDirection = value;
+    internal static unsafe void kjg(PopoverModel* model, int value)
+    {
+        model->m_edgeDirection = value;
+    }
 
-    internal static unsafe bool kjf(PopoverModel* model) => model->m_showTitleBar;
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool kjf(PopoverModel* model)
+    {
+        return model->m_showTitleBar;
+    }
 
-    internal static unsafe void kje(PopoverModel* model, bool value) => model->m_showTitleBar = value;
+    internal static unsafe void kje(PopoverModel* model, bool value)
+    {
+        model->m_showTitleBar = value;
+    }
 
-    internal static unsafe bool kja(SegmentedBarModel* model) => model->m_canAddObject;
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool kja(SegmentedBarModel* model)
+    {
+        return model->m_canAddObject;
+    }
 
-    internal static unsafe int kjb(SegmentedBarModel* model) => model->m_count;
+    internal static unsafe int kjb(SegmentedBarModel* model)
+    {
+        return model->m_count;
+    }
 
-    internal static unsafe int kjc(SegmentedBarModel* model) => model->m_currentIndex;
+    internal static unsafe int kjc(SegmentedBarModel* model)
+    {
+        return model->m_currentIndex;
+    }
 
     /// <summary>
     /// Drops one reference to the native error.

@@ -1,17 +1,22 @@
 /*
  * Stand-in for the MFC classes that the binding names through pointers (the window base class,
- * runtime classes, message maps, the archive and dump contexts and the control classes that the
- * binding's window and control wrappers derive from) and for the MFC routines it calls: the static
- * runtime-class and message-map blocks, the exception throwers, the control teardowns and the
- * list control's constructor.
+ * runtime classes, message maps, the archive, dump and paint contexts and the control classes that
+ * the binding's window and control wrappers derive from) and for the MFC routines it calls: the
+ * static runtime-class and message-map blocks, the exception throwers, the window check and the
+ * window, control and paint-context teardowns. It also holds ATL's DestroyAtlCtl and the native
+ * routines of the binding's interop windows and list control: idk, getInteropWindowHandle,
+ * changeCanInteract, ConstructListCtrl, the InteropWnd runtime class and the message maps of the
+ * interop windows and dialogs.
  */
 using System;
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
 /// <summary>
 /// The window base class: the window handle it wraps and whether the window takes input.
 /// </summary>
 [StructLayout(LayoutKind.Sequential)]
+[NativeCppClass]
 public unsafe struct CWnd
 {
     public HWND__* m_hWnd;
@@ -31,6 +36,7 @@ public unsafe struct CWnd
 }
 
 [StructLayout(LayoutKind.Sequential)]
+[NativeCppClass]
 internal struct CObject
 {
     private long _data;
@@ -40,6 +46,7 @@ internal struct CObject
 /// What MFC knows of a class at run time: its name and its base class.
 /// </summary>
 [StructLayout(LayoutKind.Sequential)]
+[NativeCppClass]
 internal unsafe struct CRuntimeClass
 {
     public sbyte* m_lpszClassName;
@@ -50,6 +57,7 @@ internal unsafe struct CRuntimeClass
 /// A class's message map: the map of its base class and its own entries.
 /// </summary>
 [StructLayout(LayoutKind.Sequential)]
+[NativeCppClass]
 internal unsafe struct AFX_MSGMAP
 {
     public AFX_MSGMAP* pBaseMap;
@@ -57,54 +65,63 @@ internal unsafe struct AFX_MSGMAP
 }
 
 [StructLayout(LayoutKind.Sequential)]
+[NativeCppClass]
 internal struct CDataExchange
 {
     private long _data;
 }
 
 [StructLayout(LayoutKind.Sequential)]
+[NativeCppClass]
 internal struct CDumpContext
 {
     private long _data;
 }
 
 [StructLayout(LayoutKind.Sequential)]
+[NativeCppClass]
 internal struct CArchive
 {
     private long _data;
 }
 
 [StructLayout(LayoutKind.Sequential)]
+[NativeCppClass]
 internal struct CButton
 {
     public CWnd m_wnd;
 }
 
 [StructLayout(LayoutKind.Sequential)]
+[NativeCppClass]
 internal struct CEdit
 {
     public CWnd m_wnd;
 }
 
 [StructLayout(LayoutKind.Sequential)]
+[NativeCppClass]
 internal struct CComboBox
 {
     public CWnd m_wnd;
 }
 
 [StructLayout(LayoutKind.Sequential)]
+[NativeCppClass]
 internal struct CStatic
 {
     public CWnd m_wnd;
 }
 
 [StructLayout(LayoutKind.Sequential)]
+[NativeCppClass]
 internal struct CProgressCtrl
 {
     public CWnd m_wnd;
 }
 
 [StructLayout(LayoutKind.Sequential)]
+[NativeCppClass]
 internal struct CMFCLinkCtrl
 {
     public CWnd m_wnd;
@@ -114,6 +131,7 @@ internal struct CMFCLinkCtrl
 /// A paint context: the window painted and its device context.
 /// </summary>
 [StructLayout(LayoutKind.Sequential)]
+[NativeCppClass]
 internal unsafe struct CPaintDC
 {
     public HWND__* m_hWnd;
@@ -208,37 +226,85 @@ internal partial class Module1
         return StaticRuntimeClass(ref sLinkCtrlClass, "CMFCLinkCtrl", GetButtonBaseRuntimeClass());
     }
 
-    internal static unsafe AFX_MSGMAP* getInteropWndBaseMessageMap() => StaticMessageMap(ref sInteropWndMap, null);
+    internal static unsafe AFX_MSGMAP* getInteropWndBaseMessageMap()
+    {
+        return StaticMessageMap(ref sInteropWndMap, null);
+    }
 
-    internal static unsafe AFX_MSGMAP* getEARNewPasswordBaseMessageMap() => StaticMessageMap(ref sEARNewPasswordMap, getInteropWndBaseMessageMap());
+    internal static unsafe AFX_MSGMAP* getEARNewPasswordBaseMessageMap()
+    {
+        return StaticMessageMap(ref sEARNewPasswordMap, getInteropWndBaseMessageMap());
+    }
 
-    internal static unsafe AFX_MSGMAP* getEAROpenBaseMessageMap() => StaticMessageMap(ref sEAROpenMap, getInteropWndBaseMessageMap());
+    internal static unsafe AFX_MSGMAP* getEAROpenBaseMessageMap()
+    {
+        return StaticMessageMap(ref sEAROpenMap, getInteropWndBaseMessageMap());
+    }
 
-    internal static unsafe AFX_MSGMAP* getHostedTagAlertBaseMessageMap() => StaticMessageMap(ref sHostedTagAlertMap, getInteropWndBaseMessageMap());
+    internal static unsafe AFX_MSGMAP* getHostedTagAlertBaseMessageMap()
+    {
+        return StaticMessageMap(ref sHostedTagAlertMap, getInteropWndBaseMessageMap());
+    }
 
-    internal static unsafe AFX_MSGMAP* getLayoutBuilderBaseMessageMap() => StaticMessageMap(ref sLayoutBuilderMap, getInteropWndBaseMessageMap());
+    internal static unsafe AFX_MSGMAP* getLayoutBuilderBaseMessageMap()
+    {
+        return StaticMessageMap(ref sLayoutBuilderMap, getInteropWndBaseMessageMap());
+    }
 
-    internal static unsafe AFX_MSGMAP* htg() => StaticMessageMap(ref sChangeFolderMap, getInteropWndBaseMessageMap());
+    internal static unsafe AFX_MSGMAP* htg()
+    {
+        return StaticMessageMap(ref sChangeFolderMap, getInteropWndBaseMessageMap());
+    }
 
-    internal static unsafe AFX_MSGMAP* hvq() => StaticMessageMap(ref sCameraStillMap, getInteropWndBaseMessageMap());
+    internal static unsafe AFX_MSGMAP* hvq()
+    {
+        return StaticMessageMap(ref sCameraStillMap, getInteropWndBaseMessageMap());
+    }
 
-    internal static unsafe AFX_MSGMAP* hvy() => StaticMessageMap(ref sCameraVideoMap, getInteropWndBaseMessageMap());
+    internal static unsafe AFX_MSGMAP* hvy()
+    {
+        return StaticMessageMap(ref sCameraVideoMap, getInteropWndBaseMessageMap());
+    }
 
-    internal static unsafe AFX_MSGMAP* hwg() => StaticMessageMap(ref sMicrophoneMap, getInteropWndBaseMessageMap());
+    internal static unsafe AFX_MSGMAP* hwg()
+    {
+        return StaticMessageMap(ref sMicrophoneMap, getInteropWndBaseMessageMap());
+    }
 
-    internal static unsafe AFX_MSGMAP* hwo() => StaticMessageMap(ref sBarCodeMap, getInteropWndBaseMessageMap());
+    internal static unsafe AFX_MSGMAP* hwo()
+    {
+        return StaticMessageMap(ref sBarCodeMap, getInteropWndBaseMessageMap());
+    }
 
-    internal static unsafe AFX_MSGMAP* hww() => StaticMessageMap(ref sSignatureMap, getInteropWndBaseMessageMap());
+    internal static unsafe AFX_MSGMAP* hww()
+    {
+        return StaticMessageMap(ref sSignatureMap, getInteropWndBaseMessageMap());
+    }
 
-    internal static unsafe AFX_MSGMAP* hyk() => StaticMessageMap(ref sDotControlMap, getInteropWndBaseMessageMap());
+    internal static unsafe AFX_MSGMAP* hyk()
+    {
+        return StaticMessageMap(ref sDotControlMap, getInteropWndBaseMessageMap());
+    }
 
-    internal static unsafe AFX_MSGMAP* ivr() => StaticMessageMap(ref sServerUploadMap, getInteropWndBaseMessageMap());
+    internal static unsafe AFX_MSGMAP* ivr()
+    {
+        return StaticMessageMap(ref sServerUploadMap, getInteropWndBaseMessageMap());
+    }
 
-    internal static unsafe AFX_MSGMAP* iww() => StaticMessageMap(ref sRefreshDialogMap, getInteropWndBaseMessageMap());
+    internal static unsafe AFX_MSGMAP* iww()
+    {
+        return StaticMessageMap(ref sRefreshDialogMap, getInteropWndBaseMessageMap());
+    }
 
-    internal static unsafe AFX_MSGMAP* jaa() => StaticMessageMap(ref sThemePickerMap, getInteropWndBaseMessageMap());
+    internal static unsafe AFX_MSGMAP* jaa()
+    {
+        return StaticMessageMap(ref sThemePickerMap, getInteropWndBaseMessageMap());
+    }
 
-    internal static unsafe AFX_MSGMAP* jao() => StaticMessageMap(ref sStyleNameMap, getInteropWndBaseMessageMap());
+    internal static unsafe AFX_MSGMAP* jao()
+    {
+        return StaticMessageMap(ref sStyleNameMap, getInteropWndBaseMessageMap());
+    }
 
     internal static void AfxThrowMemoryException()
     {
@@ -258,19 +324,40 @@ internal partial class Module1
         wnd->m_hWnd = null;
     }
 
-    internal static unsafe void ReleaseWnd(CWnd* wnd) => ReleaseWindowHandle(wnd);
+    internal static unsafe void ReleaseWnd(CWnd* wnd)
+    {
+        ReleaseWindowHandle(wnd);
+    }
 
-    internal static unsafe void DestroyButton(CButton* control) => ReleaseWindowHandle((CWnd*)control);
+    internal static unsafe void DestroyButton(CButton* control)
+    {
+        ReleaseWindowHandle((CWnd*)control);
+    }
 
-    internal static unsafe void DestroyEdit(CEdit* control) => ReleaseWindowHandle((CWnd*)control);
+    internal static unsafe void DestroyEdit(CEdit* control)
+    {
+        ReleaseWindowHandle((CWnd*)control);
+    }
 
-    internal static unsafe void DestroyComboBox(CComboBox* control) => ReleaseWindowHandle((CWnd*)control);
+    internal static unsafe void DestroyComboBox(CComboBox* control)
+    {
+        ReleaseWindowHandle((CWnd*)control);
+    }
 
-    internal static unsafe void DestroyStatic(CStatic* control) => ReleaseWindowHandle((CWnd*)control);
+    internal static unsafe void DestroyStatic(CStatic* control)
+    {
+        ReleaseWindowHandle((CWnd*)control);
+    }
 
-    internal static unsafe void DestroyProgressCtrl(CProgressCtrl* control) => ReleaseWindowHandle((CWnd*)control);
+    internal static unsafe void DestroyProgressCtrl(CProgressCtrl* control)
+    {
+        ReleaseWindowHandle((CWnd*)control);
+    }
 
-    internal static unsafe void DestroyLinkCtrl(CMFCLinkCtrl* control) => ReleaseWindowHandle((CWnd*)control);
+    internal static unsafe void DestroyLinkCtrl(CMFCLinkCtrl* control)
+    {
+        ReleaseWindowHandle((CWnd*)control);
+    }
 
     /// <summary>
     /// The base part of the window destructor: the window is left as a new one.
@@ -280,6 +367,7 @@ internal partial class Module1
         *wnd = default(CWnd);
     }
 
+    [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsWndBaseValid(CWnd* wnd)
     {
         return wnd->m_hWnd != null;
@@ -319,7 +407,10 @@ internal partial class Module1
         return (long)((CWnd*)window)->m_hWnd;
     }
 
-    internal static unsafe long getInteropWindowHandle(InteropWindow* window) => idk(window);
+    internal static unsafe long getInteropWindowHandle(InteropWindow* window)
+    {
+        return idk(window);
+    }
 
     /// <summary>
     /// Lets the user work with the manage-layouts window, or not.

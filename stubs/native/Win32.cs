@@ -1,22 +1,27 @@
 /*
- * Stand-in for the Win32 handle and message types that the binding names through pointers. The
- * handles are opaque, as in the Windows headers; the structures carry the fields of their C layout.
+ * Stand-in for the Win32 handle and message types that the binding names through pointers, and for
+ * EncodePointer and DecodePointer. The handles are opaque, as in the Windows headers; the
+ * structures carry the fields of their C layout.
  */
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
 [StructLayout(LayoutKind.Sequential)]
+[NativeCppClass]
 public struct HWND__
 {
     public int unused;
 }
 
 [StructLayout(LayoutKind.Sequential)]
+[NativeCppClass]
 public struct HICON__
 {
     public int unused;
 }
 
 [StructLayout(LayoutKind.Sequential)]
+[NativeCppClass]
 public struct HBITMAP__
 {
     public int unused;
@@ -26,6 +31,7 @@ public struct HBITMAP__
 /// The header of a control notification (WM_NOTIFY).
 /// </summary>
 [StructLayout(LayoutKind.Sequential)]
+[NativeCppClass]
 public unsafe struct tagNMHDR
 {
     public HWND__* hwndFrom;
@@ -37,6 +43,7 @@ public unsafe struct tagNMHDR
 /// What an image list tells of one image: its bitmaps and its rectangle.
 /// </summary>
 [StructLayout(LayoutKind.Sequential)]
+[NativeCppClass]
 public unsafe struct _IMAGEINFO
 {
     public HBITMAP__* hbmImage;
