@@ -750,11 +750,18 @@ internal partial class Module1
                         {
                             low = middle + 1;
                         }
+                    } else
+                    {
+                        // An entry that cannot be compared ends the search.
+                        break;
                     }
 
                     // Middle is recomputed only after a ComboBoxItem has been seen, from the
                     // bounds narrowed above.
                     middle = (high + low) >> 1;
+                } else
+                {
+                    break;
                 }
 
                 if (low > high)
@@ -820,7 +827,14 @@ internal partial class Module1
                         }
 
                         middle = (high + low) >> 1;
+                    } else
+                    {
+                        // An entry that cannot be compared ends the search, keeping -1.
+                        break;
                     }
+                } else
+                {
+                    break;
                 }
             } while (low <= high);
         }
