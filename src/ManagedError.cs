@@ -1,22 +1,44 @@
 /*
- * The release path of ManagedError: kwi hands the native error back to the native side once and
- * forgets it, so a later Dispose or the finalizer releases nothing more.
+ * Wraps a native IError pointer for the managed WindowsUI.IError interface. Every release path,
+ * explicit disposal and finalization alike, goes through kwi. Dispose suppresses finalization, so
+ * the finalizing path does not run again after an explicit Dispose.
  */
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
 
-internal partial class ManagedError
+/// <summary> ManagedError - used for passing interop between the shim and dotnet side
+/// </summary>
+internal partial class ManagedError : WindowsUI.IError, IDisposable
 {
-	~ManagedError()
+	unsafe IError* m_pError;
+
+	public unsafe ManagedError(IError* pError)
 	{
-		Dispose(disposing: false);
+		m_pError = pError;
 	}
 
-	private unsafe void kwi()
+	private void ReleaseResources()
 	{
-		IError* pError = m_pError;
-		if (pError != null)
+		kwi();
+	}
+
+	[HandleProcessCorruptedStateExceptions]
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+	{
+		if (disposing)
 		{
-			m_pError = null;
-			Module1.ReleaseError(pError);
+			kwi();
 		}
+		else
+		{
+			kwi();
+		}
+	}
+
+	public void Dispose()
+	{
+		Dispose(disposing: true);
+		GC.SuppressFinalize(this);
 	}
 }

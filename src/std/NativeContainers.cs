@@ -2,7 +2,7 @@
  * Native layouts of the C++ standard library, ATL and MFC containers that the binding names through
  * pointers. Vectors are 24 bytes (first, last and end of their buffer), lists 16 bytes (their head
  * node and size) and strings 32 bytes; the list nodes are 40 bytes, or 32 bytes in the lists of
- * Module1.4. Allocators and tags are empty classes, one byte long. Holders and storages keep the
+ * Module1.Controls.cs. Allocators and tags are empty classes, one byte long. Holders and storages keep the
  * address of the block they own in their first 8 bytes. The routines that work on them are
  * Module1's native functions.
  */

@@ -1,0 +1,22 @@
+/*
+ * The release path of ManagedError: kwi hands the native error back to the native side once and
+ * forgets it, so a later Dispose or the finalizer releases nothing more.
+ */
+
+internal partial class ManagedError
+{
+	~ManagedError()
+	{
+		Dispose(disposing: false);
+	}
+
+	private unsafe void kwi()
+	{
+		IError* pError = m_pError;
+		if (pError != null)
+		{
+			m_pError = null;
+			Module1.ReleaseError(pError);
+		}
+	}
+}
