@@ -67,7 +67,7 @@ internal static unsafe class Program
     private static void KeepInCells()
     {
         CalcDialog dialog = new CalcDialog();
-        dr cell, copy;
+        CalcDialogHandle cell, copy;
         Module1.AllocCalcDialogHandle(&cell);
         Module1.SetCalcDialog(&cell, dialog);
         Module1.CopyCalcDialogHandle(&copy, &cell);

@@ -1,6 +1,6 @@
 /*
  * Stores a native edit-workspace model pointer and forwards window-closing notices to native code.
- * ClosingWindow converts both window handles to HWND pointers and passes them to Module1.ide
+ * ClosingWindow converts both window handles to HWND pointers and passes them to Module1.ClosingWindow
  * without using the stored model pointer.
  */
 using System;
@@ -19,6 +19,6 @@ internal class EditWorkspaceManagedModel : IEditWorkspaceManagedModel
 
     public virtual unsafe void ClosingWindow(IntPtr hwnd, IntPtr hwndToFocus)
     {
-        Module1.ide((HWND__*)(hwnd.ToPointer()), (HWND__*)(hwndToFocus.ToPointer()));
+        Module1.ClosingWindow((HWND__*)(hwnd.ToPointer()), (HWND__*)(hwndToFocus.ToPointer()));
     }
 };

@@ -60,7 +60,7 @@ internal class ManagedButtonInteropModel : IManagedButtonModel, INotifyPropertyC
             ButtonModel* ptr = mCppModel;
             if (ptr != null)
             {
-                result = Module1.kio(ptr);
+                result = Module1.GetButtonBorderStyle(ptr);
             }
 
             return (BorderType)result;
@@ -72,7 +72,7 @@ internal class ManagedButtonInteropModel : IManagedButtonModel, INotifyPropertyC
             {
                 // PropertyChanged is raised only after a native write, so setting the value on a
                 // disconnected model changes nothing and sends no notification.
-                Module1.kip(ptr, (int)value);
+                Module1.SetButtonBorderStyle(ptr, (int)value);
                 OnPropertyChanged("BorderStyle");
             }
         }
@@ -87,7 +87,7 @@ internal class ManagedButtonInteropModel : IManagedButtonModel, INotifyPropertyC
             ButtonModel* ptr = mCppModel;
             if (ptr != null)
             {
-                result = Module1.kjq(ptr);
+                result = Module1.GetButtonGlyphPosition(ptr);
             }
 
             return (GlyphPosition)result;
@@ -144,7 +144,7 @@ internal class ManagedButtonInteropModel : IManagedButtonModel, INotifyPropertyC
             ButtonModel* ptr = mCppModel;
             if (ptr != null)
             {
-                result = Module1.kjo(ptr);
+                result = Module1.GetButtonGlyphSize(ptr);
             }
 
             return result;
@@ -161,7 +161,7 @@ internal class ManagedButtonInteropModel : IManagedButtonModel, INotifyPropertyC
             ButtonModel* ptr = mCppModel;
             if (ptr != null)
             {
-                result = Module1.kjn(ptr);
+                result = Module1.IsRealButton(ptr);
             }
 
             return result;
@@ -177,7 +177,7 @@ internal class ManagedButtonInteropModel : IManagedButtonModel, INotifyPropertyC
             ButtonModel* ptr = mCppModel;
             if (ptr != null)
             {
-                result = Module1.kjm(ptr);
+                result = Module1.IsPopoverButton(ptr);
             }
 
             return result;
@@ -188,11 +188,11 @@ internal class ManagedButtonInteropModel : IManagedButtonModel, INotifyPropertyC
         [return: MarshalAs(UnmanagedType.U1)]
         get
         {
-            // The && short-circuits, so kjl is never called with a null model. Either a null model
-            // or a false native result gives false.
+            // The && short-circuits, so GetButtonHasHandoverCursor is never called with a null model.
+            // Either a null model or a false native result gives false.
             int num;
             ButtonModel* ptr = mCppModel;
-            if (ptr != null && Module1.kjl(ptr))
+            if (ptr != null && Module1.GetButtonHasHandoverCursor(ptr))
             {
                 num = 1;
             }
@@ -211,7 +211,7 @@ internal class ManagedButtonInteropModel : IManagedButtonModel, INotifyPropertyC
             ButtonModel* ptr = mCppModel;
             if (ptr != null)
             {
-                Module1.kjk(ptr, value);
+                Module1.SetButtonHasHandoverCursor(ptr, value);
             }
         }
     }
@@ -222,10 +222,10 @@ internal class ManagedButtonInteropModel : IManagedButtonModel, INotifyPropertyC
         get
         {
             // Uses the same null-guarded pattern as HasHandoverCursor and is read-only.
-            // HasPerformScript below works the same way with kji.
+            // HasPerformScript below works the same way with ButtonHasPerformScript.
             int num;
             ButtonModel* ptr = mCppModel;
-            if (ptr != null && Module1.kjj(ptr))
+            if (ptr != null && Module1.ButtonHasAction(ptr))
             {
                 num = 1;
             }
@@ -245,7 +245,7 @@ internal class ManagedButtonInteropModel : IManagedButtonModel, INotifyPropertyC
         {
             int num;
             ButtonModel* ptr = mCppModel;
-            if (ptr != null && Module1.kji(ptr))
+            if (ptr != null && Module1.ButtonHasPerformScript(ptr))
             {
                 num = 1;
             }

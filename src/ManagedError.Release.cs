@@ -1,6 +1,6 @@
 /*
- * The release path of ManagedError: kwi hands the native error back to the native side once and
- * forgets it, so a later Dispose or the finalizer releases nothing more.
+ * The release path of ManagedError: ReleaseNativeError hands the native error back to the native
+ * side once and forgets it, so a later Dispose or the finalizer releases nothing more.
  */
 
 internal partial class ManagedError
@@ -10,7 +10,7 @@ internal partial class ManagedError
 		Dispose(disposing: false);
 	}
 
-	private unsafe void kwi()
+	private unsafe void ReleaseNativeError()
 	{
 		IError* pError = m_pError;
 		if (pError != null)

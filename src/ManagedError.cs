@@ -1,7 +1,7 @@
 /*
  * Wraps a native IError pointer for the managed WindowsUI.IError interface. Every release path,
- * explicit disposal and finalization alike, goes through kwi. Dispose suppresses finalization, so
- * the finalizing path does not run again after an explicit Dispose.
+ * explicit disposal and finalization alike, goes through ReleaseNativeError. Dispose suppresses
+ * finalization, so the finalizing path does not run again after an explicit Dispose.
  */
 using System;
 using System.Runtime.ExceptionServices;
@@ -20,7 +20,7 @@ internal partial class ManagedError : WindowsUI.IError, IDisposable
 
 	private void ReleaseResources()
 	{
-		kwi();
+		ReleaseNativeError();
 	}
 
 	[HandleProcessCorruptedStateExceptions]
@@ -28,11 +28,11 @@ internal partial class ManagedError : WindowsUI.IError, IDisposable
 	{
 		if (disposing)
 		{
-			kwi();
+			ReleaseNativeError();
 		}
 		else
 		{
-			kwi();
+			ReleaseNativeError();
 		}
 	}
 

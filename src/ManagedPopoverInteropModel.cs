@@ -43,7 +43,7 @@ internal class ManagedPopoverInteropModel : IManagedPopoverModel, INotifyPropert
             PopoverModel* ptr = mCppModel;
             if (ptr != null)
             {
-                result = Module1.kjh(ptr);
+                result = Module1.GetPopoverEdgeDirection(ptr);
             }
 
             return (PopoverEdge)result;
@@ -55,7 +55,7 @@ internal class ManagedPopoverInteropModel : IManagedPopoverModel, INotifyPropert
             {
                 // The notification follows the native write and is sent only while a model is
                 // attached. ShowTitleBar behaves the same way.
-                Module1.kjg(ptr, (int)value);
+                Module1.SetPopoverEdgeDirection(ptr, (int)value);
                 OnPropertyChanged("EdgeDirection");
             }
         }
@@ -71,7 +71,7 @@ internal class ManagedPopoverInteropModel : IManagedPopoverModel, INotifyPropert
             PopoverModel* ptr = mCppModel;
             if (ptr != null)
             {
-                result = Module1.kjf(ptr);
+                result = Module1.GetPopoverShowTitleBar(ptr);
             }
             else
             {
@@ -86,7 +86,7 @@ internal class ManagedPopoverInteropModel : IManagedPopoverModel, INotifyPropert
             PopoverModel* ptr = mCppModel;
             if (ptr != null)
             {
-                Module1.kje(ptr, value);
+                Module1.SetPopoverShowTitleBar(ptr, value);
                 OnPropertyChanged("ShowTitleBar");
             }
         }

@@ -64,7 +64,7 @@ internal class ManagedSegmentsInteropModel : IManagedSegmentsModel, INotifyPrope
             SegmentedBarModel* ptr = mCppModel;
             if (ptr != null)
             {
-                result = Module1.kjb(ptr);
+                result = Module1.GetSegmentCount(ptr);
             }
 
             return result;
@@ -80,7 +80,7 @@ internal class ManagedSegmentsInteropModel : IManagedSegmentsModel, INotifyPrope
             SegmentedBarModel* ptr = mCppModel;
             if (ptr != null)
             {
-                result = Module1.kjc(ptr);
+                result = Module1.GetCurrentSegmentIndex(ptr);
             }
 
             return result;
@@ -96,7 +96,7 @@ internal class ManagedSegmentsInteropModel : IManagedSegmentsModel, INotifyPrope
             SegmentedBarModel* ptr = mCppModel;
             if (ptr != null)
             {
-                result = Module1.kja(ptr);
+                result = Module1.SegmentedBarCanAddObject(ptr);
             }
 
             return result;
@@ -126,7 +126,7 @@ internal class ManagedSegmentsInteropModel : IManagedSegmentsModel, INotifyPrope
             {
                 // True only with at least two segments: a count of 2 gives true, while 1 or 0
                 // gives false.
-                result = (Module1.kjb(ptr) > 1);
+                result = (Module1.GetSegmentCount(ptr) > 1);
             }
 
             return result;

@@ -21,9 +21,9 @@ internal partial class Module1
 	[SecurityCritical]
 	internal static unsafe int _initatexit_app_domain()
 	{
-		// The exit list is allocated only when Module1.kic returns true. The 256-byte block holds
-		// 32 eight-byte function pointers, which is why the recorded size is 32 entries.
-		bool flag = Module1.kic();
+		// The exit list is allocated only when Module1.NeedsExitList returns true. The 256-byte block
+		// holds 32 eight-byte function pointers, which is why the recorded size is 32 entries.
+		bool flag = Module1.NeedsExitList();
 		if (flag)
 		{
 			IntPtr intPtr = Marshal.AllocHGlobal(256);
@@ -72,13 +72,13 @@ namespace std
 		[SpecialName]
 		public unsafe static void CopyFrom(NativeStringBuffer* target, NativeStringBuffer* source)
 		{
-			Module1.kij(target, source);
+			Module1.CopyString(target, source);
 		}
 
 		[SpecialName]
 		public unsafe static void Destroy(NativeStringBuffer* target)
 		{
-			Module1.kii(target);
+			Module1.DestroyString(target);
 		}
 	}
 }

@@ -35,7 +35,7 @@ internal partial class Module1
 
     internal unsafe static void ResetLayoutList(LayoutNodeList* list)
     {
-        imu(list);
+        DestroyVector(list);
     }
 
     internal unsafe static void ClearLayoutRange(LayoutNodeList* list, ILayoutNode** _First, ILayoutNode** _Last)
@@ -49,10 +49,10 @@ internal partial class Module1
         if (2305843009213693951L < _Count)
         {
             num = ulong.MaxValue;
-            ptr = hnb(num);
+            ptr = AllocateBigBlock(num);
         } else if (num >= 4096L)
         {
-            ptr = hnb(num);
+            ptr = AllocateBigBlock(num);
         } else if (num != 0L)
         {
             ptr = @new(num);
@@ -65,7 +65,7 @@ internal partial class Module1
 
     internal unsafe static void CopyLayoutNodes(LayoutNodeList* list, ILayoutNode** _First, ILayoutNode** _Last, ILayoutNode** _Dest)
     {
-        inf(_First, _Last, _Dest, (LayoutNodeAllocator*)list);
+        UninitializedMove(_First, _Last, _Dest, (LayoutNodeAllocator*)list);
     }
 
     internal unsafe static NETFramework* PassThroughFramework(NETFramework* framework, NETFramework* unused)
@@ -135,7 +135,7 @@ internal partial class Module1
 
     internal unsafe static void DisposeHcHandle(HcHandle* handle)
     {
-        ioh((GpHandle*)handle);
+        DestroyGCRoot((GpHandle*)handle);
     }
 
     internal unsafe static void FreeCallbackHandle(q.__l2.it* handle)
@@ -176,7 +176,7 @@ internal partial class Module1
 
     internal unsafe static void DisposeGpHandle(GpHandle* handle)
     {
-        ioh(handle);
+        DestroyGCRoot(handle);
     }
 
     [SecuritySafeCritical]
@@ -292,7 +292,7 @@ internal partial class Module1
 
     internal unsafe static long GetInteropWindowHandle(ScriptingInteropWindow* window)
     {
-        return idk((InteropWindow*)window);
+        return getInteropWindowHandle((InteropWindow*)window);
     }
 
     [SecuritySafeCritical]
@@ -326,27 +326,27 @@ internal partial class Module1
 
     internal unsafe static void DisposeViewList(ViewList* list)
     {
-        irh(list);
+        DestroyVector(list);
     }
 
     internal unsafe static void DisposeNodeList(NodeList* list)
     {
-        irj(list);
+        DestroyVector(list);
     }
 
     internal unsafe static void DisposeSegmentList(SegmentList* list)
     {
-        irk(list);
+        DestroyVector(list);
     }
 
     internal unsafe static void DisposeSlotList(SlotList* list)
     {
-        irl(list);
+        DestroyVector(list);
     }
 
     internal unsafe static void DisposeBucketList(BucketList* list)
     {
-        irm(list);
+        DestroyVector(list);
     }
 
     internal unsafe static void ClearViewRange(ViewList* list, IScriptView** _First, IScriptView** _Last)
@@ -360,10 +360,10 @@ internal partial class Module1
         if (2305843009213693951L < _Count)
         {
             num = ulong.MaxValue;
-            ptr = hnb(num);
+            ptr = AllocateBigBlock(num);
         } else if (num >= 4096L)
         {
-            ptr = hnb(num);
+            ptr = AllocateBigBlock(num);
         } else if (num != 0L)
         {
             ptr = @new(num);
@@ -380,12 +380,12 @@ internal partial class Module1
 
     internal unsafe static void MoveViews(ViewList* list, IScriptView** _First, IScriptView** _Last, IScriptView** _Dest)
     {
-        isl(_First, _Last, _Dest, (ViewAllocator*)list);
+        UninitializedMove(_First, _Last, _Dest, (ViewAllocator*)list);
     }
 
     internal unsafe static void MoveNodes(NodeList* list, IScriptNode** _First, IScriptNode** _Last, IScriptNode** _Dest)
     {
-        ism(_First, _Last, _Dest, (NodeAllocator*)list);
+        UninitializedMove(_First, _Last, _Dest, (NodeAllocator*)list);
     }
 
     internal unsafe static IScriptNode** AllocNodeArray(NodeAllocator* allocator, ulong _Count)
@@ -395,10 +395,10 @@ internal partial class Module1
         if (2305843009213693951L < _Count)
         {
             num = ulong.MaxValue;
-            ptr = hnb(num);
+            ptr = AllocateBigBlock(num);
         } else if (num >= 4096L)
         {
-            ptr = hnb(num);
+            ptr = AllocateBigBlock(num);
         } else if (num != 0L)
         {
             ptr = @new(num);
@@ -411,7 +411,7 @@ internal partial class Module1
 
     internal unsafe static void MoveShorts(ShortList* list, short* _First, short* _Last, short* _Dest)
     {
-        iso(_First, _Last, _Dest, (ShortAllocator*)list);
+        UninitializedMove(_First, _Last, _Dest, (ShortAllocator*)list);
     }
 
     internal unsafe static short* AllocShortArray(ShortAllocator* allocator, ulong _Count)
@@ -421,10 +421,10 @@ internal partial class Module1
         if (9223372036854775807L < _Count)
         {
             num = ulong.MaxValue;
-            ptr = hnb(num);
+            ptr = AllocateBigBlock(num);
         } else if (num >= 4096L)
         {
-            ptr = hnb(num);
+            ptr = AllocateBigBlock(num);
         } else if (num != 0L)
         {
             ptr = @new(num);
@@ -468,7 +468,7 @@ internal partial class Module1
 
     internal unsafe static void DisposeJlList(JlList* list)
     {
-        itg(list);
+        DestroyVector(list);
     }
 
     internal unsafe static void ReleaseUploadHandle(s.__l2.jm* handle)
@@ -478,7 +478,7 @@ internal partial class Module1
 
     internal unsafe static void ReleaseGfHandle(z.__l2.jp* handle)
     {
-        ier((gf*)handle);
+        DestroyGCRoot((gf*)handle);
     }
 
     internal unsafe static void ReleaseStatusHandle(u.__l2.jq* handle)
@@ -488,12 +488,12 @@ internal partial class Module1
 
     internal unsafe static void ReleaseTrackedHandle(ac.__l2.jt* handle)
     {
-        ier((gf*)handle);
+        DestroyGCRoot((gf*)handle);
     }
 
     internal unsafe static void ReleaseJuList(JuList* list)
     {
-        iua(list);
+        DestroyVector(list);
     }
 
     [SecuritySafeCritical]
@@ -529,7 +529,7 @@ internal partial class Module1
 
     internal unsafe static void ReleaseJvList(JvList* list)
     {
-        iuc(list);
+        DestroyVector(list);
     }
 
     [SecuritySafeCritical]
@@ -575,12 +575,12 @@ internal partial class Module1
 
     internal unsafe static CRuntimeClass* GetServerUploadRuntimeClass()
     {
-        return idq();
+        return GetDialogBaseRuntimeClass();
     }
 
     internal unsafe static AFX_MSGMAP* GetServerUploadMessageMap(ServerUploadWnd* window)
     {
-        return ivr();
+        return getServerUploadBaseMessageMap();
     }
 
     [SecuritySafeCritical]
@@ -639,12 +639,12 @@ internal partial class Module1
 
     internal unsafe static CRuntimeClass* GetRefreshDialogRuntimeClass()
     {
-        return idq();
+        return GetDialogBaseRuntimeClass();
     }
 
     internal unsafe static AFX_MSGMAP* GetRefreshDialogMessageMap(SpecifyRefreshObjectDlgInteropWnd* window)
     {
-        return iww();
+        return getRefreshDialogBaseMessageMap();
     }
 
     [SecuritySafeCritical]
@@ -707,7 +707,7 @@ internal partial class Module1
 
     internal unsafe static void RegisterExitHandler()
     {
-        _atexit_m(&izo);
+        _atexit_m(&DestroyNativeStatic);
     }
 
     internal static void EmptyCleanupHook()
@@ -725,12 +725,12 @@ internal partial class Module1
 
     internal unsafe static CRuntimeClass* GetThemePickerRuntimeClass()
     {
-        return idq();
+        return GetDialogBaseRuntimeClass();
     }
 
     internal unsafe static AFX_MSGMAP* GetThemePickerMessageMap(ThemePickerInteropWnd* window)
     {
-        return jaa();
+        return getThemePickerBaseMessageMap();
     }
 
     [SecuritySafeCritical]
@@ -780,12 +780,12 @@ internal partial class Module1
 
     internal unsafe static CRuntimeClass* GetStyleNameRuntimeClass()
     {
-        return idq();
+        return GetDialogBaseRuntimeClass();
     }
 
     internal unsafe static AFX_MSGMAP* GetStyleNameMessageMap(ThemeStyleNameDialogInteropWnd* window)
     {
-        return jao();
+        return getStyleNameBaseMessageMap();
     }
 
     [SecuritySafeCritical]
@@ -870,7 +870,7 @@ internal partial class Module1
 
     internal unsafe static void DisposeMuList(MuList* list)
     {
-        jcy((std.nf*)list);
+        DestroyVector((std.nf*)list);
     }
 
     internal unsafe static void ReleaseFinishCallbackSlot(j.__l2.mq* handle)
@@ -885,7 +885,7 @@ internal partial class Module1
 
     internal unsafe static void DisposeMzList(MzList* list)
     {
-        jcx((NcList*)list);
+        DestroyVector((NcList*)list);
     }
 
     [SecuritySafeCritical]
@@ -948,7 +948,7 @@ internal partial class Module1
 
     internal unsafe static void DisposeNcList(NcList* list)
     {
-        jcx(list);
+        DestroyVector(list);
     }
 
     [SecuritySafeCritical]

@@ -268,7 +268,7 @@ internal partial class Module1
 
 	internal static unsafe CRuntimeClass* getInteropWndRuntimeClass()
 	{
-		return kmt();
+		return GetWndBaseRuntimeClass();
 	}
 
 	internal static unsafe AFX_MSGMAP* getMessageMap(InteropWnd* _this)

@@ -36,7 +36,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe cw* SetWindowHandle(cw* a, Window t)
+    internal static unsafe WindowHandle* SetWindowHandle(WindowHandle* a, Window t)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -46,7 +46,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeWindowHandle(cw* a)
+    internal static unsafe void FreeWindowHandle(WindowHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -55,7 +55,7 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe cw* CopyWindowHandle(cw* a, cw* r)
+    internal static unsafe WindowHandle* CopyWindowHandle(WindowHandle* a, WindowHandle* r)
     {
         IntPtr value = new IntPtr(*(long*)r);
         IntPtr value2;
@@ -67,20 +67,20 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe cw* AllocWindowHandle(cw* a)
+    internal static unsafe WindowHandle* AllocWindowHandle(WindowHandle* a)
     {
         IntPtr value = (IntPtr)GCHandle.Alloc(null);
         *(long*)a = (long)value.ToPointer();
         return a;
     }
 
-    internal static unsafe void FreeDetailsHandle(cz* a)
+    internal static unsafe void FreeDetailsHandle(DetailsHandle* a)
     {
         FreeMemory((void*)*(long*)a);
     }
 
     [SecuritySafeCritical]
-    internal static unsafe Window GetWindow(cw* a)
+    internal static unsafe Window GetWindow(WindowHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -89,11 +89,11 @@ internal partial class Module1
 
     internal static unsafe long GetCalcInteropWindowHandle(CalcInteropWindow* a)
     {
-        return idk((InteropWindow*)a);
+        return getInteropWindowHandle((InteropWindow*)a);
     }
 
     [SecuritySafeCritical]
-    internal static unsafe CalcDialog GetCalcDialog(dr* a)
+    internal static unsafe CalcDialog GetCalcDialog(CalcDialogHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -101,7 +101,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe CalcDialog GetCalcDialogCopy(dr* a)
+    internal static unsafe CalcDialog GetCalcDialogCopy(CalcDialogHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -110,7 +110,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe dr* SetCalcDialog(dr* a, CalcDialog t)
+    internal static unsafe CalcDialogHandle* SetCalcDialog(CalcDialogHandle* a, CalcDialog t)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -120,7 +120,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeCalcDialogHandle(dr* a)
+    internal static unsafe void FreeCalcDialogHandle(CalcDialogHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -129,7 +129,7 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe dr* CopyCalcDialogHandle(dr* a, dr* r)
+    internal static unsafe CalcDialogHandle* CopyCalcDialogHandle(CalcDialogHandle* a, CalcDialogHandle* r)
     {
         IntPtr value = new IntPtr(*(long*)r);
         IntPtr value2;
@@ -141,7 +141,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe dr* AllocCalcDialogHandle(dr* a)
+    internal static unsafe CalcDialogHandle* AllocCalcDialogHandle(CalcDialogHandle* a)
     {
         IntPtr value = (IntPtr)GCHandle.Alloc(null);
         *(long*)a = (long)value.ToPointer();
@@ -177,7 +177,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeInteropHelperHandle(dv* a)
+    internal static unsafe void FreeInteropHelperHandle(InteropHelperHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -186,7 +186,7 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe dv* CopyInteropHelperHandle(dv* a, dv* r)
+    internal static unsafe InteropHelperHandle* CopyInteropHelperHandle(InteropHelperHandle* a, InteropHelperHandle* r)
     {
         IntPtr value = new IntPtr(*(long*)r);
         IntPtr value2;
@@ -198,7 +198,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe dv* AllocInteropHelperHandle(dv* a)
+    internal static unsafe InteropHelperHandle* AllocInteropHelperHandle(InteropHelperHandle* a)
     {
         IntPtr value = (IntPtr)GCHandle.Alloc(null);
         *(long*)a = (long)value.ToPointer();
@@ -207,7 +207,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeFMWindowHandle(dw* a)
+    internal static unsafe void FreeFMWindowHandle(FMWindowHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -216,7 +216,7 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe dw* CopyFMWindowHandle(dw* a, dw* r)
+    internal static unsafe FMWindowHandle* CopyFMWindowHandle(FMWindowHandle* a, FMWindowHandle* r)
     {
         IntPtr value = new IntPtr(*(long*)r);
         IntPtr value2;
@@ -228,7 +228,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe dw* AllocFMWindowHandle(dw* a)
+    internal static unsafe FMWindowHandle* AllocFMWindowHandle(FMWindowHandle* a)
     {
         IntPtr value = (IntPtr)GCHandle.Alloc(null);
         *(long*)a = (long)value.ToPointer();
@@ -237,27 +237,27 @@ internal partial class Module1
 
     internal static unsafe void ReleaseDx(dx* a)
     {
-        hpr(a);
+        DestroyVector(a);
     }
 
     internal static unsafe void ReleaseDp(dp* a)
     {
-        hqc((ea*)a);
+        DestroyVector((ea*)a);
     }
 
-    internal static unsafe void ReleaseDn(ShortList* a)
+    internal static unsafe void ReleaseShortList(ShortList* a)
     {
-        hps(a);
+        DestroyVector(a);
     }
 
-    internal static unsafe void ReleaseDm(dm* a)
+    internal static unsafe void ReleaseIntList(IntList* a)
     {
-        hpt(a);
+        DestroyVector(a);
     }
 
-    internal static unsafe void ReleaseCt(ct* a)
+    internal static unsafe void ReleaseUnistringList(UnistringList* a)
     {
-        hpu(a);
+        DestroyVector(a);
     }
 
     [SecuritySafeCritical]
@@ -269,7 +269,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe WindowInteropHelper GetInteropHelper(dv* a)
+    internal static unsafe WindowInteropHelper GetInteropHelper(InteropHelperHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -277,7 +277,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe FMWindow GetFMWindow(dw* a)
+    internal static unsafe FMWindow GetFMWindow(FMWindowHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -286,28 +286,28 @@ internal partial class Module1
 
     internal static unsafe void ReleaseEa(ea* a)
     {
-        hqc(a);
+        DestroyVector(a);
     }
 
     internal static unsafe void ClearShortRange(ShortList* a, short* _First, short* _Last)
     {
     }
 
-    internal static unsafe void ClearIntRange(dm* a, int* _First, int* _Last)
+    internal static unsafe void ClearIntRange(IntList* a, int* _First, int* _Last)
     {
     }
 
-    internal static unsafe void ClearUnistringRange(ct* a, unistring* _First, unistring* _Last)
+    internal static unsafe void ClearUnistringRange(UnistringList* a, unistring* _First, unistring* _Last)
     {
-        hqe(_First, _Last, (ec*)a);
+        DestroyRange(_First, _Last, (UnistringAllocator*)a);
     }
 
-    internal static unsafe void MoveIntRange(dm* a, int* _First, int* _Last, int* _Dest)
+    internal static unsafe void MoveIntRange(IntList* a, int* _First, int* _Last, int* _Dest)
     {
-        hqk(_First, _Last, _Dest, (dy*)a);
+        UninitializedMove(_First, _Last, _Dest, (IntAllocator*)a);
     }
 
-    internal static unsafe int* AllocIntArray(dy* a, ulong _Count)
+    internal static unsafe int* AllocIntArray(IntAllocator* a, ulong _Count)
     {
         ulong size = _Count * 4;
         if (_Count > 4611686018427387903L)
@@ -318,7 +318,7 @@ internal partial class Module1
         {
             return size != 0L ? (int*)@new(size) : null;
         }
-        return (int*)hnb(size);
+        return (int*)AllocateBigBlock(size);
     }
 
     internal static unsafe INativeEventHandler* GetNativeEventHandler(InteropWnd* a)
@@ -331,7 +331,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe ButtonBarSetupUI GetButtonBarSetup(ei* a)
+    internal static unsafe ButtonBarSetupUI GetButtonBarSetup(ButtonBarSetupHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -340,7 +340,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeButtonBarSetupHandle(ei* a)
+    internal static unsafe void FreeButtonBarSetupHandle(ButtonBarSetupHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -349,7 +349,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe ButtonSetupUI GetButtonSetup(ej* a)
+    internal static unsafe ButtonSetupUI GetButtonSetup(ButtonSetupHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -358,7 +358,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeButtonSetupHandle(ej* a)
+    internal static unsafe void FreeButtonSetupHandle(ButtonSetupHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -367,7 +367,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe ManagedSegmentsInteropController GetSegmentsController(ek* a)
+    internal static unsafe ManagedSegmentsInteropController GetSegmentsController(SegmentsControllerHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -376,7 +376,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeSegmentsControllerHandle(ek* a)
+    internal static unsafe void FreeSegmentsControllerHandle(SegmentsControllerHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -385,7 +385,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe IManagedHUDNotificationSubject GetManagedHudSubject(el* a)
+    internal static unsafe IManagedHUDNotificationSubject GetManagedHudSubject(ManagedHudSubjectHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -393,7 +393,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe IManagedHUDNotificationSubject GetManagedHudSubjectCopy(el* a)
+    internal static unsafe IManagedHUDNotificationSubject GetManagedHudSubjectCopy(ManagedHudSubjectHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -402,7 +402,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe el* SetManagedHudSubject(el* a, IManagedHUDNotificationSubject t)
+    internal static unsafe ManagedHudSubjectHandle* SetManagedHudSubject(ManagedHudSubjectHandle* a, IManagedHUDNotificationSubject t)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -412,7 +412,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeManagedHudSubjectHandle(el* a)
+    internal static unsafe void FreeManagedHudSubjectHandle(ManagedHudSubjectHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -422,7 +422,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe el* AllocManagedHudSubjectHandle(el* a)
+    internal static unsafe ManagedHudSubjectHandle* AllocManagedHudSubjectHandle(ManagedHudSubjectHandle* a)
     {
         IntPtr value = (IntPtr)GCHandle.Alloc(null);
         *(long*)a = (long)value.ToPointer();
@@ -431,7 +431,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe dw* SetFMWindow(dw* a, FMWindow t)
+    internal static unsafe FMWindowHandle* SetFMWindow(FMWindowHandle* a, FMWindow t)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -446,15 +446,15 @@ internal partial class Module1
 
     internal static unsafe void ReleaseEw(ew* a)
     {
-        hse(a);
+        DestroyVector(a);
     }
 
     internal static unsafe void ReleaseEx(ex* a)
     {
-        hsf(a);
+        DestroyVector(a);
     }
 
-    internal static unsafe unistring* AllocUnistringArray(ec* a, ulong _Count)
+    internal static unsafe unistring* AllocUnistringArray(UnistringAllocator* a, ulong _Count)
     {
         ulong size = _Count * 32;
         if (_Count > 576460752303423487L)
@@ -465,11 +465,11 @@ internal partial class Module1
         {
             return size != 0L ? (unistring*)@new(size) : null;
         }
-        return (unistring*)hnb(size);
+        return (unistring*)AllocateBigBlock(size);
     }
 
     [SecuritySafeCritical]
-    internal static unsafe ManageSecurityWindow GetManageSecurityWindow(fb* a)
+    internal static unsafe ManageSecurityWindow GetManageSecurityWindow(ManageSecurityHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -477,7 +477,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe ManageSecurityWindow GetManageSecurityWindowCopy(fb* a)
+    internal static unsafe ManageSecurityWindow GetManageSecurityWindowCopy(ManageSecurityHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -486,7 +486,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe fb* SetManageSecurityWindow(fb* a, ManageSecurityWindow t)
+    internal static unsafe ManageSecurityHandle* SetManageSecurityWindow(ManageSecurityHandle* a, ManageSecurityWindow t)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -496,7 +496,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeManageSecurityHandle(fb* a)
+    internal static unsafe void FreeManageSecurityHandle(ManageSecurityHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -505,7 +505,7 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe fb* CopyManageSecurityHandle(fb* a, fb* r)
+    internal static unsafe ManageSecurityHandle* CopyManageSecurityHandle(ManageSecurityHandle* a, ManageSecurityHandle* r)
     {
         IntPtr value = new IntPtr(*(long*)r);
         IntPtr value2;
@@ -522,16 +522,16 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* GetChangeFolderRuntimeClass()
     {
-        return idq();
+        return GetDialogBaseRuntimeClass();
     }
 
     internal static unsafe AFX_MSGMAP* GetChangeFolderMessageMap(ChangeFolderWnd* a)
     {
-        return htg();
+        return getChangeFolderBaseMessageMap();
     }
 
     [SecuritySafeCritical]
-    internal static unsafe ChangeFolderDlg GetChangeFolderDlg(fc* a)
+    internal static unsafe ChangeFolderDlg GetChangeFolderDlg(ChangeFolderHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -540,7 +540,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe fc* SetChangeFolderDlg(fc* a, ChangeFolderDlg t)
+    internal static unsafe ChangeFolderHandle* SetChangeFolderDlg(ChangeFolderHandle* a, ChangeFolderDlg t)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -550,7 +550,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeChangeFolderHandle(fc* a)
+    internal static unsafe void FreeChangeFolderHandle(ChangeFolderHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -560,7 +560,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe fc* AllocChangeFolderHandle(fc* a)
+    internal static unsafe ChangeFolderHandle* AllocChangeFolderHandle(ChangeFolderHandle* a)
     {
         IntPtr value = (IntPtr)GCHandle.Alloc(null);
         *(long*)a = (long)value.ToPointer();
@@ -568,7 +568,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe HwndSource GetHwndSource(fe* a)
+    internal static unsafe HwndSource GetHwndSource(HwndSourceHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -623,56 +623,56 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* GetCameraStillRuntimeClass()
     {
-        return idq();
+        return GetDialogBaseRuntimeClass();
     }
 
     internal static unsafe AFX_MSGMAP* GetCameraStillMessageMap(CameraStillOptionsInteropWnd* a)
     {
-        return hvq();
+        return getCameraStillBaseMessageMap();
     }
 
     internal static unsafe CRuntimeClass* GetCameraVideoRuntimeClass()
     {
-        return idq();
+        return GetDialogBaseRuntimeClass();
     }
 
     internal static unsafe AFX_MSGMAP* GetCameraVideoMessageMap(CameraVideoOptionsInteropWnd* a)
     {
-        return hvy();
+        return getCameraVideoBaseMessageMap();
     }
 
     internal static unsafe CRuntimeClass* GetMicrophoneRuntimeClass()
     {
-        return idq();
+        return GetDialogBaseRuntimeClass();
     }
 
     internal static unsafe AFX_MSGMAP* GetMicrophoneMessageMap(MicrophoneOptionsInteropWnd* a)
     {
-        return hwg();
+        return getMicrophoneBaseMessageMap();
     }
 
     internal static unsafe CRuntimeClass* GetBarCodeRuntimeClass()
     {
-        return idq();
+        return GetDialogBaseRuntimeClass();
     }
 
     internal static unsafe AFX_MSGMAP* GetBarCodeMessageMap(BarCodeOptionsInteropWnd* a)
     {
-        return hwo();
+        return getBarCodeBaseMessageMap();
     }
 
     internal static unsafe CRuntimeClass* GetSignatureRuntimeClass()
     {
-        return idq();
+        return GetDialogBaseRuntimeClass();
     }
 
     internal static unsafe AFX_MSGMAP* GetSignatureMessageMap(SignatureOptionsInteropWnd* a)
     {
-        return hww();
+        return getSignatureBaseMessageMap();
     }
 
     [SecuritySafeCritical]
-    internal static unsafe WPFSignatureOptionsDialog GetSignatureOptionsDialog(fl* a)
+    internal static unsafe WPFSignatureOptionsDialog GetSignatureOptionsDialog(SignatureOptionsHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -680,7 +680,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe WPFSignatureOptionsDialog GetSignatureOptionsDialogCopy(fl* a)
+    internal static unsafe WPFSignatureOptionsDialog GetSignatureOptionsDialogCopy(SignatureOptionsHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -689,7 +689,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe fl* SetSignatureOptionsDialog(fl* a, WPFSignatureOptionsDialog t)
+    internal static unsafe SignatureOptionsHandle* SetSignatureOptionsDialog(SignatureOptionsHandle* a, WPFSignatureOptionsDialog t)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -699,7 +699,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeSignatureOptionsHandle(fl* a)
+    internal static unsafe void FreeSignatureOptionsHandle(SignatureOptionsHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -709,7 +709,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe fl* AllocSignatureOptionsHandle(fl* a)
+    internal static unsafe SignatureOptionsHandle* AllocSignatureOptionsHandle(SignatureOptionsHandle* a)
     {
         IntPtr value = (IntPtr)GCHandle.Alloc(null);
         *(long*)a = (long)value.ToPointer();
@@ -717,7 +717,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe WPFBarCodeOptionsDialog GetBarCodeOptionsDialog(fm* a)
+    internal static unsafe WPFBarCodeOptionsDialog GetBarCodeOptionsDialog(BarCodeOptionsHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -725,7 +725,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe WPFBarCodeOptionsDialog GetBarCodeOptionsDialogCopy(fm* a)
+    internal static unsafe WPFBarCodeOptionsDialog GetBarCodeOptionsDialogCopy(BarCodeOptionsHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -734,7 +734,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe fm* SetBarCodeOptionsDialog(fm* a, WPFBarCodeOptionsDialog t)
+    internal static unsafe BarCodeOptionsHandle* SetBarCodeOptionsDialog(BarCodeOptionsHandle* a, WPFBarCodeOptionsDialog t)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -744,7 +744,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeBarCodeOptionsHandle(fm* a)
+    internal static unsafe void FreeBarCodeOptionsHandle(BarCodeOptionsHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -754,7 +754,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe fm* AllocBarCodeOptionsHandle(fm* a)
+    internal static unsafe BarCodeOptionsHandle* AllocBarCodeOptionsHandle(BarCodeOptionsHandle* a)
     {
         IntPtr value = (IntPtr)GCHandle.Alloc(null);
         *(long*)a = (long)value.ToPointer();
@@ -762,7 +762,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe WPFMicrophoneOptionsDialog GetMicrophoneOptionsDialog(fn* a)
+    internal static unsafe WPFMicrophoneOptionsDialog GetMicrophoneOptionsDialog(MicrophoneOptionsHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -770,7 +770,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe WPFMicrophoneOptionsDialog GetMicrophoneOptionsDialogCopy(fn* a)
+    internal static unsafe WPFMicrophoneOptionsDialog GetMicrophoneOptionsDialogCopy(MicrophoneOptionsHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -779,7 +779,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe fn* SetMicrophoneOptionsDialog(fn* a, WPFMicrophoneOptionsDialog t)
+    internal static unsafe MicrophoneOptionsHandle* SetMicrophoneOptionsDialog(MicrophoneOptionsHandle* a, WPFMicrophoneOptionsDialog t)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -789,7 +789,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeMicrophoneOptionsHandle(fn* a)
+    internal static unsafe void FreeMicrophoneOptionsHandle(MicrophoneOptionsHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -799,7 +799,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe fn* AllocMicrophoneOptionsHandle(fn* a)
+    internal static unsafe MicrophoneOptionsHandle* AllocMicrophoneOptionsHandle(MicrophoneOptionsHandle* a)
     {
         IntPtr value = (IntPtr)GCHandle.Alloc(null);
         *(long*)a = (long)value.ToPointer();
@@ -807,7 +807,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe WPFCameraVideoOptionsDialog GetCameraVideoOptionsDialog(fo* a)
+    internal static unsafe WPFCameraVideoOptionsDialog GetCameraVideoOptionsDialog(CameraVideoOptionsHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -815,7 +815,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe WPFCameraVideoOptionsDialog GetCameraVideoOptionsDialogCopy(fo* a)
+    internal static unsafe WPFCameraVideoOptionsDialog GetCameraVideoOptionsDialogCopy(CameraVideoOptionsHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -824,7 +824,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe fo* SetCameraVideoOptionsDialog(fo* a, WPFCameraVideoOptionsDialog t)
+    internal static unsafe CameraVideoOptionsHandle* SetCameraVideoOptionsDialog(CameraVideoOptionsHandle* a, WPFCameraVideoOptionsDialog t)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -834,7 +834,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeCameraVideoOptionsHandle(fo* a)
+    internal static unsafe void FreeCameraVideoOptionsHandle(CameraVideoOptionsHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -844,7 +844,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe fo* AllocCameraVideoOptionsHandle(fo* a)
+    internal static unsafe CameraVideoOptionsHandle* AllocCameraVideoOptionsHandle(CameraVideoOptionsHandle* a)
     {
         IntPtr value = (IntPtr)GCHandle.Alloc(null);
         *(long*)a = (long)value.ToPointer();
@@ -852,7 +852,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe WPFCameraStillOptionsDialog GetCameraStillOptionsDialog(fp* a)
+    internal static unsafe WPFCameraStillOptionsDialog GetCameraStillOptionsDialog(CameraStillOptionsHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -860,7 +860,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe WPFCameraStillOptionsDialog GetCameraStillOptionsDialogCopy(fp* a)
+    internal static unsafe WPFCameraStillOptionsDialog GetCameraStillOptionsDialogCopy(CameraStillOptionsHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -869,7 +869,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe fp* SetCameraStillOptionsDialog(fp* a, WPFCameraStillOptionsDialog t)
+    internal static unsafe CameraStillOptionsHandle* SetCameraStillOptionsDialog(CameraStillOptionsHandle* a, WPFCameraStillOptionsDialog t)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -879,7 +879,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeCameraStillOptionsHandle(fp* a)
+    internal static unsafe void FreeCameraStillOptionsHandle(CameraStillOptionsHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
@@ -889,7 +889,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe fp* AllocCameraStillOptionsHandle(fp* a)
+    internal static unsafe CameraStillOptionsHandle* AllocCameraStillOptionsHandle(CameraStillOptionsHandle* a)
     {
         IntPtr value = (IntPtr)GCHandle.Alloc(null);
         *(long*)a = (long)value.ToPointer();
@@ -903,11 +903,11 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* GetDotControlRuntimeClass()
     {
-        return idq();
+        return GetDialogBaseRuntimeClass();
     }
 
     internal static unsafe AFX_MSGMAP* GetDotControlMessageMap(DotControlSetupInteropWnd* a)
     {
-        return hyk();
+        return getDotControlBaseMessageMap();
     }
 }

@@ -9,112 +9,112 @@ using System.Runtime.InteropServices;
 
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct cw
+internal struct WindowHandle
 {
     private long _data;
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct dr
+internal struct CalcDialogHandle
 {
     private long _data;
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct dv
+internal struct InteropHelperHandle
 {
     private long _data;
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct dw
+internal struct FMWindowHandle
 {
     private long _data;
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct ei
+internal struct ButtonBarSetupHandle
 {
     private long _data;
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct ej
+internal struct ButtonSetupHandle
 {
     private long _data;
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct ek
+internal struct SegmentsControllerHandle
 {
     private long _data;
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct el
+internal struct ManagedHudSubjectHandle
 {
     private long _data;
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct fb
+internal struct ManageSecurityHandle
 {
     private long _data;
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct fc
+internal struct ChangeFolderHandle
 {
     private long _data;
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct fe
+internal struct HwndSourceHandle
 {
     private long _data;
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct fl
+internal struct SignatureOptionsHandle
 {
     private long _data;
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct fm
+internal struct BarCodeOptionsHandle
 {
     private long _data;
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct fn
+internal struct MicrophoneOptionsHandle
 {
     private long _data;
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct fo
+internal struct CameraVideoOptionsHandle
 {
     private long _data;
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct fp
+internal struct CameraStillOptionsHandle
 {
     private long _data;
 }
@@ -637,7 +637,7 @@ namespace msclr.interop.details
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Size = 8)]
     [NativeCppClass]
-    internal struct cz
+    internal struct DetailsHandle
     {
         private long _data;
     }

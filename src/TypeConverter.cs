@@ -19,9 +19,9 @@ internal class TypeConverter
 	/// </returns>
 	unsafe public static string ConvertFromUnistring(Draco.unistring* compilerString)
 	{
-		// Module1.kma gives the character data of the unistring. A null result maps to a null
+		// Module1.GetStringChars gives the character data of the unistring. A null result maps to a null
 		// string; otherwise characters are read up to the first zero terminator.
-		ushort* pcompilerString = Module1.kma((std.NativeStringBuffer*)compilerString);
+		ushort* pcompilerString = Module1.GetStringChars((std.NativeStringBuffer*)compilerString);
 		if(pcompilerString == null)
 		{
 			return null;

@@ -21,7 +21,7 @@ public class ContainerMemoryTests
         small[0] = 7;
         small[1] = 8;
         small[2] = 9;
-        dm vector;
+        IntList vector;
         int** fields = (int**)&vector;
         fields[0] = large;
         fields[1] = large + 3;
@@ -29,7 +29,7 @@ public class ContainerMemoryTests
 
         Module1.MoveIntRange(&vector, small, small + 3, large);
         Assert.Equal(new[] { 7, 8, 9 }, new[] { large[0], large[1], large[2] });
-        Module1.ReleaseDm(&vector);
+        Module1.ReleaseIntList(&vector);
 
         Assert.True(fields[0] == null && fields[1] == null && fields[2] == null);
         Module1.DeleteMemory(small, 12);

@@ -12,7 +12,7 @@ public class HandleCellTests
     public unsafe void DialogInACellIsReadBackCopiedAndFreed()
     {
         CalcDialog dialog = new CalcDialog();
-        dr cell, copy;
+        CalcDialogHandle cell, copy;
         Module1.AllocCalcDialogHandle(&cell);
         Assert.Null(Module1.GetCalcDialog(&cell));
 
@@ -28,7 +28,7 @@ public class HandleCellTests
     [Fact]
     public unsafe void FreedCellCanNeitherBeReadNorFreedAgain()
     {
-        fb* cell = stackalloc fb[1];
+        ManageSecurityHandle* cell = stackalloc ManageSecurityHandle[1];
         *(long*)cell = (long)GCHandle.ToIntPtr(GCHandle.Alloc(new WindowsUI.SecurityAccess.ManageSecurityWindow()));
         Module1.FreeManageSecurityHandle(cell);
 

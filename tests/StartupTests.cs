@@ -26,8 +26,8 @@ public class StartupTests
         void** first = (void**)Module1.DecodePointer(Module1.__onexitbegin_app_domain);
         void** end = (void**)Module1.DecodePointer(Module1.__onexitend_app_domain);
         Assert.Equal(1, (int)(end - first));
-        delegate*<void> izo = &Module1.izo;
-        Assert.Equal((IntPtr)izo, (IntPtr)Module1.DecodePointer(*first));
+        delegate*<void> exitHandler = &Module1.DestroyNativeStatic;
+        Assert.Equal((IntPtr)exitHandler, (IntPtr)Module1.DecodePointer(*first));
     }
 
     [Fact]

@@ -358,14 +358,14 @@ internal struct MzList
 
 [StructLayout(LayoutKind.Sequential, Size = 24)]
 [NativeCppClass]
-internal struct ct
+internal struct UnistringList
 {
     private long _data;
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 24)]
 [NativeCppClass]
-internal struct dm
+internal struct IntList
 {
     private long _data;
 }
@@ -442,14 +442,14 @@ internal struct az
 
 [StructLayout(LayoutKind.Sequential, Size = 1)]
 [NativeCppClass]
-internal struct dy
+internal struct IntAllocator
 {
     private byte _data;
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 1)]
 [NativeCppClass]
-internal struct ec
+internal struct UnistringAllocator
 {
     private byte _data;
 }

@@ -20,13 +20,13 @@ namespace std
         [SpecialName]
         public unsafe static void CopyFrom(NativeVectorBuffer* target, NativeVectorBuffer* source)
         {
-            Module1.hpm(target, source);
+            Module1.CopyVector(target, source);
         }
 
         [SpecialName]
         public unsafe static void Destroy(NativeVectorBuffer* target)
         {
-            Module1.hpu(target);
+            Module1.DestroyVector(target);
         }
     }
 }
@@ -47,7 +47,7 @@ namespace Draco
         {
             // TypeConverter.ConvertFromUnistring reinterprets this layout as
             // std.NativeStringBuffer, so the two 32-byte sizes must stay equal.
-            Module1.kil(target, source);
+            Module1.CopyUnistring(target, source);
         }
 
         [SpecialName]

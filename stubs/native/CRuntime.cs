@@ -2,8 +2,8 @@
  * Stand-in for the C++ runtime and standard library routines of the native image: operator new and
  * delete, the vector allocator's large aligned blocks, the app domain's exit list, the 32-byte wide
  * string, the destructors, moves and range clears of vectors, lists and owned blocks, and the release
- * of the native handle cells (FreeGCRoot, ier, ioh). Memory comes from Marshal.AllocHGlobal and goes
- * back to Marshal.FreeHGlobal.
+ * of the native handle cells (FreeGCRoot, DestroyGCRoot). Memory comes from Marshal.AllocHGlobal and
+ * goes back to Marshal.FreeHGlobal.
  */
 using System;
 using System.Runtime.InteropServices;
@@ -54,7 +54,7 @@ internal partial class Module1
     /// sentinel in the 16 bytes before it. A size that can't take the header (the saturated
     /// ulong.MaxValue) throws, as bad_array_new_length does.
     /// </summary>
-    internal static unsafe void* hnb(ulong size)
+    internal static unsafe void* AllocateBigBlock(ulong size)
     {
         ulong blockSize = size + NonUserSize;
         if (blockSize <= size)
@@ -70,12 +70,12 @@ internal partial class Module1
 
     internal static unsafe void* buffer_new(ulong size)
     {
-        return hnb(size);
+        return AllocateBigBlock(size);
     }
 
     internal static unsafe void* AllocateLargeBlock(ulong size)
     {
-        return hnb(size);
+        return AllocateBigBlock(size);
     }
 
     /// <summary>
@@ -88,7 +88,7 @@ internal partial class Module1
         {
             return null;
         }
-        return (size < BigAllocationThreshold) ? @new(size) : hnb(size);
+        return (size < BigAllocationThreshold) ? @new(size) : AllocateBigBlock(size);
     }
 
     internal static unsafe void delete(void* p)
@@ -123,7 +123,7 @@ internal partial class Module1
     /// True while the app domain has no exit list yet.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool kic()
+    internal static unsafe bool NeedsExitList()
     {
         return __onexitbegin_app_domain == null;
     }
@@ -157,7 +157,7 @@ internal partial class Module1
     /// The exit handler that RegisterExitHandler puts on the list: the destructor of a native static
     /// of the host, which holds nothing in this stand-in.
     /// </summary>
-    internal static void izo()
+    internal static void DestroyNativeStatic()
     {
     }
 
@@ -193,22 +193,22 @@ internal partial class Module1
         fields[3] = size;
     }
 
-    internal static unsafe ushort* kma(NativeStringBuffer* source)
+    internal static unsafe ushort* GetStringChars(NativeStringBuffer* source)
     {
         return *(ushort**)source;
     }
 
-    internal static unsafe void kij(NativeStringBuffer* target, NativeStringBuffer* source)
+    internal static unsafe void CopyString(NativeStringBuffer* target, NativeStringBuffer* source)
     {
-        ConstructString(target, kma(source), ((ulong*)source)[2]);
+        ConstructString(target, GetStringChars(source), ((ulong*)source)[2]);
     }
 
-    internal static unsafe void kil(unistring* target, unistring* source)
+    internal static unsafe void CopyUnistring(unistring* target, unistring* source)
     {
-        kij((NativeStringBuffer*)target, (NativeStringBuffer*)source);
+        CopyString((NativeStringBuffer*)target, (NativeStringBuffer*)source);
     }
 
-    internal static unsafe void kii(NativeStringBuffer* target)
+    internal static unsafe void DestroyString(NativeStringBuffer* target)
     {
         ulong* fields = (ulong*)target;
         if (fields[0] != 0)
@@ -220,13 +220,13 @@ internal partial class Module1
 
     internal static unsafe void FreeUnistring(unistring* target)
     {
-        kii((NativeStringBuffer*)target);
+        DestroyString((NativeStringBuffer*)target);
     }
 
     /// <summary>
     /// Destroys the strings from first up to last (a range clear of a string vector).
     /// </summary>
-    internal static unsafe void hqe(unistring* first, unistring* last, ec* allocator)
+    internal static unsafe void DestroyRange(unistring* first, unistring* last, UnistringAllocator* allocator)
     {
         for (unistring* item = first; item < last; item++)
         {
@@ -251,7 +251,7 @@ internal partial class Module1
     /// <summary>
     /// Copies a vector of strings: a buffer of the same count, each string copied into it.
     /// </summary>
-    internal static unsafe void hpm(NativeVectorBuffer* target, NativeVectorBuffer* source)
+    internal static unsafe void CopyVector(NativeVectorBuffer* target, NativeVectorBuffer* source)
     {
         unistring** from = (unistring**)source;
         unistring** to = (unistring**)target;
@@ -259,7 +259,7 @@ internal partial class Module1
         to[0] = (unistring*)Allocate(count * (ulong)sizeof(unistring));
         for (ulong i = 0; i < count; i++)
         {
-            kil(to[0] + i, from[0] + i);
+            CopyUnistring(to[0] + i, from[0] + i);
         }
         to[1] = to[2] = to[0] + count;
     }
@@ -267,99 +267,99 @@ internal partial class Module1
     /// <summary>
     /// Destroys a vector of strings: its strings, then its buffer.
     /// </summary>
-    internal static unsafe void hpu(NativeVectorBuffer* target)
+    internal static unsafe void DestroyVector(NativeVectorBuffer* target)
     {
         unistring** fields = (unistring**)target;
-        hqe(fields[0], fields[1], null);
+        DestroyRange(fields[0], fields[1], null);
         ReleaseVector(target);
     }
 
-    internal static unsafe void hpu(ct* target)
+    internal static unsafe void DestroyVector(UnistringList* target)
     {
-        hpu((NativeVectorBuffer*)target);
+        DestroyVector((NativeVectorBuffer*)target);
     }
 
-    internal static unsafe void hpr(dx* vector)
-    {
-        ReleaseVector(vector);
-    }
-
-    internal static unsafe void hps(ShortList* vector)
+    internal static unsafe void DestroyVector(dx* vector)
     {
         ReleaseVector(vector);
     }
 
-    internal static unsafe void hpt(dm* vector)
+    internal static unsafe void DestroyVector(ShortList* vector)
     {
         ReleaseVector(vector);
     }
 
-    internal static unsafe void hqc(ea* vector)
+    internal static unsafe void DestroyVector(IntList* vector)
     {
         ReleaseVector(vector);
     }
 
-    internal static unsafe void hse(ew* vector)
+    internal static unsafe void DestroyVector(ea* vector)
     {
         ReleaseVector(vector);
     }
 
-    internal static unsafe void hsf(ex* vector)
+    internal static unsafe void DestroyVector(ew* vector)
     {
         ReleaseVector(vector);
     }
 
-    internal static unsafe void imu(LayoutNodeList* vector)
+    internal static unsafe void DestroyVector(ex* vector)
     {
         ReleaseVector(vector);
     }
 
-    internal static unsafe void irh(ViewList* vector)
+    internal static unsafe void DestroyVector(LayoutNodeList* vector)
     {
         ReleaseVector(vector);
     }
 
-    internal static unsafe void irj(NodeList* vector)
+    internal static unsafe void DestroyVector(ViewList* vector)
     {
         ReleaseVector(vector);
     }
 
-    internal static unsafe void irk(SegmentList* vector)
+    internal static unsafe void DestroyVector(NodeList* vector)
     {
         ReleaseVector(vector);
     }
 
-    internal static unsafe void irl(SlotList* vector)
+    internal static unsafe void DestroyVector(SegmentList* vector)
     {
         ReleaseVector(vector);
     }
 
-    internal static unsafe void irm(BucketList* vector)
+    internal static unsafe void DestroyVector(SlotList* vector)
     {
         ReleaseVector(vector);
     }
 
-    internal static unsafe void itg(JlList* vector)
+    internal static unsafe void DestroyVector(BucketList* vector)
     {
         ReleaseVector(vector);
     }
 
-    internal static unsafe void iua(JuList* vector)
+    internal static unsafe void DestroyVector(JlList* vector)
     {
         ReleaseVector(vector);
     }
 
-    internal static unsafe void iuc(JvList* vector)
+    internal static unsafe void DestroyVector(JuList* vector)
     {
         ReleaseVector(vector);
     }
 
-    internal static unsafe void jcx(NcList* vector)
+    internal static unsafe void DestroyVector(JvList* vector)
     {
         ReleaseVector(vector);
     }
 
-    internal static unsafe void jcy(nf* vector)
+    internal static unsafe void DestroyVector(NcList* vector)
+    {
+        ReleaseVector(vector);
+    }
+
+    internal static unsafe void DestroyVector(nf* vector)
     {
         ReleaseVector(vector);
     }
@@ -378,27 +378,27 @@ internal partial class Module1
         Buffer.MemoryCopy(first, dest, size, size);
     }
 
-    internal static unsafe void hqk(int* first, int* last, int* dest, dy* allocator)
+    internal static unsafe void UninitializedMove(int* first, int* last, int* dest, IntAllocator* allocator)
     {
         MoveRange(first, last, dest);
     }
 
-    internal static unsafe void iso(short* first, short* last, short* dest, ShortAllocator* allocator)
+    internal static unsafe void UninitializedMove(short* first, short* last, short* dest, ShortAllocator* allocator)
     {
         MoveRange(first, last, dest);
     }
 
-    internal static unsafe void isl(IScriptView** first, IScriptView** last, IScriptView** dest, ViewAllocator* allocator)
+    internal static unsafe void UninitializedMove(IScriptView** first, IScriptView** last, IScriptView** dest, ViewAllocator* allocator)
     {
         MoveRange(first, last, dest);
     }
 
-    internal static unsafe void ism(IScriptNode** first, IScriptNode** last, IScriptNode** dest, NodeAllocator* allocator)
+    internal static unsafe void UninitializedMove(IScriptNode** first, IScriptNode** last, IScriptNode** dest, NodeAllocator* allocator)
     {
         MoveRange(first, last, dest);
     }
 
-    internal static unsafe void inf(ILayoutNode** first, ILayoutNode** last, ILayoutNode** dest, LayoutNodeAllocator* allocator)
+    internal static unsafe void UninitializedMove(ILayoutNode** first, ILayoutNode** last, ILayoutNode** dest, LayoutNodeAllocator* allocator)
     {
         MoveRange(first, last, dest);
     }
@@ -494,12 +494,12 @@ internal partial class Module1
         *(long*)cell = 0L;
     }
 
-    internal static unsafe void ier(gf* cell)
+    internal static unsafe void DestroyGCRoot(gf* cell)
     {
         FreeGCRoot(cell);
     }
 
-    internal static unsafe void ioh(GpHandle* cell)
+    internal static unsafe void DestroyGCRoot(GpHandle* cell)
     {
         FreeGCRoot(cell);
     }

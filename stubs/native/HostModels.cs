@@ -2,7 +2,8 @@
  * Stand-in for the host's native models that the binding reads and writes: the button bar's
  * button, popover, calc-properties and segmented-bar models with their controllers and HUD context,
  * the application services, the native error object, and the host's window-closing notice. The
- * getters and setters (kio, kip, kja ... kjq) read and write the models' fields.
+ * models' getters and setters (GetButtonBorderStyle, SetPopoverEdgeDirection, GetSegmentCount, ...)
+ * read and write their fields.
  */
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
@@ -97,94 +98,94 @@ internal partial class Module1
     /// </summary>
     internal static unsafe HWND__* sFocusedWindow;
 
-    internal static unsafe int kio(ButtonModel* model)
+    internal static unsafe int GetButtonBorderStyle(ButtonModel* model)
     {
         return model->m_borderStyle;
     }
 
-    internal static unsafe void kip(ButtonModel* model, int value)
+    internal static unsafe void SetButtonBorderStyle(ButtonModel* model, int value)
     {
         model->m_borderStyle = value;
     }
 
-    internal static unsafe int kjq(ButtonModel* model)
+    internal static unsafe int GetButtonGlyphPosition(ButtonModel* model)
     {
         return model->m_glyphPosition;
     }
 
-    internal static unsafe int kjo(ButtonModel* model)
+    internal static unsafe int GetButtonGlyphSize(ButtonModel* model)
     {
         return model->m_glyphSize;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool kjn(ButtonModel* model)
+    internal static unsafe bool IsRealButton(ButtonModel* model)
     {
         return model->m_isRealButton;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool kjm(ButtonModel* model)
+    internal static unsafe bool IsPopoverButton(ButtonModel* model)
     {
         return model->m_isPopoverButton;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool kjl(ButtonModel* model)
+    internal static unsafe bool GetButtonHasHandoverCursor(ButtonModel* model)
     {
         return model->m_hasHandoverCursor;
     }
 
-    internal static unsafe void kjk(ButtonModel* model, bool value)
+    internal static unsafe void SetButtonHasHandoverCursor(ButtonModel* model, bool value)
     {
         model->m_hasHandoverCursor = value;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool kjj(ButtonModel* model)
+    internal static unsafe bool ButtonHasAction(ButtonModel* model)
     {
         return model->m_hasAction;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool kji(ButtonModel* model)
+    internal static unsafe bool ButtonHasPerformScript(ButtonModel* model)
     {
         return model->m_hasPerformScript;
     }
 
-    internal static unsafe int kjh(PopoverModel* model)
+    internal static unsafe int GetPopoverEdgeDirection(PopoverModel* model)
     {
         return model->m_edgeDirection;
     }
 
-    internal static unsafe void kjg(PopoverModel* model, int value)
+    internal static unsafe void SetPopoverEdgeDirection(PopoverModel* model, int value)
     {
         model->m_edgeDirection = value;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool kjf(PopoverModel* model)
+    internal static unsafe bool GetPopoverShowTitleBar(PopoverModel* model)
     {
         return model->m_showTitleBar;
     }
 
-    internal static unsafe void kje(PopoverModel* model, bool value)
+    internal static unsafe void SetPopoverShowTitleBar(PopoverModel* model, bool value)
     {
         model->m_showTitleBar = value;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool kja(SegmentedBarModel* model)
+    internal static unsafe bool SegmentedBarCanAddObject(SegmentedBarModel* model)
     {
         return model->m_canAddObject;
     }
 
-    internal static unsafe int kjb(SegmentedBarModel* model)
+    internal static unsafe int GetSegmentCount(SegmentedBarModel* model)
     {
         return model->m_count;
     }
 
-    internal static unsafe int kjc(SegmentedBarModel* model)
+    internal static unsafe int GetCurrentSegmentIndex(SegmentedBarModel* model)
     {
         return model->m_currentIndex;
     }
@@ -200,7 +201,7 @@ internal partial class Module1
     /// <summary>
     /// A window is closing: the keyboard focus goes to the window named for it.
     /// </summary>
-    internal static unsafe void ide(HWND__* hwnd, HWND__* hwndToFocus)
+    internal static unsafe void ClosingWindow(HWND__* hwnd, HWND__* hwndToFocus)
     {
         sFocusedWindow = hwndToFocus;
     }

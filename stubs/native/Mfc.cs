@@ -4,7 +4,7 @@
  * the binding's window and control wrappers derive from) and for the MFC routines it calls: the
  * static runtime-class and message-map blocks, the exception throwers, the window check and the
  * window, control and paint-context teardowns. It also holds ATL's DestroyAtlCtl and the native
- * routines of the binding's interop windows and list control: idk, getInteropWindowHandle,
+ * routines of the binding's interop windows and list control: getInteropWindowHandle,
  * changeCanInteract, ConstructListCtrl, the InteropWnd runtime class and the message maps of the
  * interop windows and dialogs.
  */
@@ -181,19 +181,14 @@ internal partial class Module1
         return StaticRuntimeClass(ref sWndClass, "CWnd", StaticRuntimeClass(ref sObjectClass, "CObject", null));
     }
 
-    internal static unsafe CRuntimeClass* kmt()
-    {
-        return GetWndBaseRuntimeClass();
-    }
-
-    internal static unsafe CRuntimeClass* idq()
+    internal static unsafe CRuntimeClass* GetDialogBaseRuntimeClass()
     {
         return StaticRuntimeClass(ref sDialogClass, "CDialog", GetWndBaseRuntimeClass());
     }
 
     internal static unsafe CRuntimeClass* getBaseRuntimeClass()
     {
-        return StaticRuntimeClass(ref sInteropWndClass, "InteropWnd", kmt());
+        return StaticRuntimeClass(ref sInteropWndClass, "InteropWnd", GetWndBaseRuntimeClass());
     }
 
     internal static unsafe CRuntimeClass* GetCtrlBaseRuntimeClass()
@@ -251,57 +246,57 @@ internal partial class Module1
         return StaticMessageMap(ref sLayoutBuilderMap, getInteropWndBaseMessageMap());
     }
 
-    internal static unsafe AFX_MSGMAP* htg()
+    internal static unsafe AFX_MSGMAP* getChangeFolderBaseMessageMap()
     {
         return StaticMessageMap(ref sChangeFolderMap, getInteropWndBaseMessageMap());
     }
 
-    internal static unsafe AFX_MSGMAP* hvq()
+    internal static unsafe AFX_MSGMAP* getCameraStillBaseMessageMap()
     {
         return StaticMessageMap(ref sCameraStillMap, getInteropWndBaseMessageMap());
     }
 
-    internal static unsafe AFX_MSGMAP* hvy()
+    internal static unsafe AFX_MSGMAP* getCameraVideoBaseMessageMap()
     {
         return StaticMessageMap(ref sCameraVideoMap, getInteropWndBaseMessageMap());
     }
 
-    internal static unsafe AFX_MSGMAP* hwg()
+    internal static unsafe AFX_MSGMAP* getMicrophoneBaseMessageMap()
     {
         return StaticMessageMap(ref sMicrophoneMap, getInteropWndBaseMessageMap());
     }
 
-    internal static unsafe AFX_MSGMAP* hwo()
+    internal static unsafe AFX_MSGMAP* getBarCodeBaseMessageMap()
     {
         return StaticMessageMap(ref sBarCodeMap, getInteropWndBaseMessageMap());
     }
 
-    internal static unsafe AFX_MSGMAP* hww()
+    internal static unsafe AFX_MSGMAP* getSignatureBaseMessageMap()
     {
         return StaticMessageMap(ref sSignatureMap, getInteropWndBaseMessageMap());
     }
 
-    internal static unsafe AFX_MSGMAP* hyk()
+    internal static unsafe AFX_MSGMAP* getDotControlBaseMessageMap()
     {
         return StaticMessageMap(ref sDotControlMap, getInteropWndBaseMessageMap());
     }
 
-    internal static unsafe AFX_MSGMAP* ivr()
+    internal static unsafe AFX_MSGMAP* getServerUploadBaseMessageMap()
     {
         return StaticMessageMap(ref sServerUploadMap, getInteropWndBaseMessageMap());
     }
 
-    internal static unsafe AFX_MSGMAP* iww()
+    internal static unsafe AFX_MSGMAP* getRefreshDialogBaseMessageMap()
     {
         return StaticMessageMap(ref sRefreshDialogMap, getInteropWndBaseMessageMap());
     }
 
-    internal static unsafe AFX_MSGMAP* jaa()
+    internal static unsafe AFX_MSGMAP* getThemePickerBaseMessageMap()
     {
         return StaticMessageMap(ref sThemePickerMap, getInteropWndBaseMessageMap());
     }
 
-    internal static unsafe AFX_MSGMAP* jao()
+    internal static unsafe AFX_MSGMAP* getStyleNameBaseMessageMap()
     {
         return StaticMessageMap(ref sStyleNameMap, getInteropWndBaseMessageMap());
     }
@@ -402,14 +397,9 @@ internal partial class Module1
     /// <summary>
     /// The window handle that an interop window holds.
     /// </summary>
-    internal static unsafe long idk(InteropWindow* window)
-    {
-        return (long)((CWnd*)window)->m_hWnd;
-    }
-
     internal static unsafe long getInteropWindowHandle(InteropWindow* window)
     {
-        return idk(window);
+        return (long)((CWnd*)window)->m_hWnd;
     }
 
     /// <summary>
