@@ -101,17 +101,7 @@ internal class ManagedButtonInteropModel : IManagedButtonModel, INotifyPropertyC
         {
             // False only for GLYPH_POSITION_EMBEDDED_TEXT. Every other position, including the
             // disconnected default of 1, counts as having a glyph.
-            int num;
-            if (GlyphPosition == GlyphPosition.GLYPH_POSITION_EMBEDDED_TEXT)
-            {
-                num = 0;
-            }
-            else
-            {
-                num = 1;
-            }
-
-            return (byte)num != 0;
+            return GlyphPosition != GlyphPosition.GLYPH_POSITION_EMBEDDED_TEXT;
         }
     }
 
@@ -120,18 +110,8 @@ internal class ManagedButtonInteropModel : IManagedButtonModel, INotifyPropertyC
         [return: MarshalAs(UnmanagedType.U1)]
         get
         {
-            int num;
             // False only for GLYPH_POSITION_CENTERED; every other position reports a label.
-            if (GlyphPosition == GlyphPosition.GLYPH_POSITION_CENTERED)
-            {
-                num = 0;
-            }
-            else
-            {
-                num = 1;
-            }
-
-            return (byte)num != 0;
+            return GlyphPosition != GlyphPosition.GLYPH_POSITION_CENTERED;
         }
     }
 
@@ -190,18 +170,8 @@ internal class ManagedButtonInteropModel : IManagedButtonModel, INotifyPropertyC
         {
             // The && short-circuits, so GetButtonHasHandoverCursor is never called with a null model.
             // Either a null model or a false native result gives false.
-            int num;
             ButtonModel* ptr = mCppModel;
-            if (ptr != null && Module1.GetButtonHasHandoverCursor(ptr))
-            {
-                num = 1;
-            }
-            else
-            {
-                num = 0;
-            }
-
-            return (byte)num != 0;
+            return ptr != null && Module1.GetButtonHasHandoverCursor(ptr);
         }
         // Unlike BorderStyle, this setter raises no PropertyChanged, so bound views are not
         // notified of the change.
@@ -223,18 +193,8 @@ internal class ManagedButtonInteropModel : IManagedButtonModel, INotifyPropertyC
         {
             // Uses the same null-guarded pattern as HasHandoverCursor and is read-only.
             // HasPerformScript below works the same way with ButtonHasPerformScript.
-            int num;
             ButtonModel* ptr = mCppModel;
-            if (ptr != null && Module1.ButtonHasAction(ptr))
-            {
-                num = 1;
-            }
-            else
-            {
-                num = 0;
-            }
-
-            return (byte)num != 0;
+            return ptr != null && Module1.ButtonHasAction(ptr);
         }
     }
 
@@ -243,18 +203,8 @@ internal class ManagedButtonInteropModel : IManagedButtonModel, INotifyPropertyC
         [return: MarshalAs(UnmanagedType.U1)]
         get
         {
-            int num;
             ButtonModel* ptr = mCppModel;
-            if (ptr != null && Module1.ButtonHasPerformScript(ptr))
-            {
-                num = 1;
-            }
-            else
-            {
-                num = 0;
-            }
-
-            return (byte)num != 0;
+            return ptr != null && Module1.ButtonHasPerformScript(ptr);
         }
     }
 

@@ -23,8 +23,7 @@ internal partial class Module1
 	{
 		// The exit list is allocated only when Module1.NeedsExitList returns true. The 256-byte block
 		// holds 32 eight-byte function pointers, which is why the recorded size is 32 entries.
-		bool flag = Module1.NeedsExitList();
-		if (flag)
+		if (Module1.NeedsExitList())
 		{
 			IntPtr intPtr = Marshal.AllocHGlobal(256);
 			Module1.__onexitbegin_app_domain = (delegate*<void>*)Module1.EncodePointer(intPtr.ToPointer());

@@ -1230,7 +1230,7 @@ internal partial class Module1
         void* result;
         // Requests under 4096 bytes use the plain allocator, and a count of 0 returns null without
         // allocating.
-        if (size < 4096)
+        if (size < BigAllocationThreshold)
         {
             result = ((size != 0L) ? AllocateMemory(size) : null);
         } else

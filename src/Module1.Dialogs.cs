@@ -17,8 +17,7 @@ internal partial class Module1
     internal unsafe static NativeHandleSlot* CloneHandle(NativeHandleSlot* slot, NativeHandleSlot* source)
     {
         IntPtr intPtr = new IntPtr(*(long*)source);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         IntPtr intPtr2 = (nint)System.Runtime.InteropServices.GCHandle.Alloc(gCHandle.Target);
         *(long*)slot = (long)intPtr2.ToPointer();
         return slot;
@@ -50,7 +49,7 @@ internal partial class Module1
         {
             num = ulong.MaxValue;
             ptr = AllocateBigBlock(num);
-        } else if (num >= 4096L)
+        } else if (num >= BigAllocationThreshold)
         {
             ptr = AllocateBigBlock(num);
         } else if (num != 0L)
@@ -147,8 +146,7 @@ internal partial class Module1
     internal unsafe static Action<int> ReadIntAction(ActionHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         return (Action<int>)gCHandle.Target;
     }
 
@@ -157,8 +155,7 @@ internal partial class Module1
     internal unsafe static void FreeActionHandle(ActionHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         gCHandle.Free();
         *(long*)slot = 0L;
     }
@@ -167,8 +164,7 @@ internal partial class Module1
     internal unsafe static ActionHandleSlot* CopyActionHandle(ActionHandleSlot* slot, ActionHandleSlot* source)
     {
         IntPtr intPtr = new IntPtr(*(long*)source);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         IntPtr intPtr2 = (nint)System.Runtime.InteropServices.GCHandle.Alloc(gCHandle.Target);
         *(long*)slot = (long)intPtr2.ToPointer();
         return slot;
@@ -183,8 +179,7 @@ internal partial class Module1
     internal unsafe static ProgressDialog GetProgressDialog(ProgressDialogHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         return (ProgressDialog)gCHandle.Target;
     }
 
@@ -192,8 +187,7 @@ internal partial class Module1
     internal unsafe static ProgressDialog ReadProgressDialog(ProgressDialogHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         return (ProgressDialog)gCHandle.Target;
     }
 
@@ -202,8 +196,7 @@ internal partial class Module1
     internal unsafe static ProgressDialogHandleSlot* SetProgressDialog(ProgressDialogHandleSlot* slot, ProgressDialog value)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         gCHandle.Target = value;
         return slot;
     }
@@ -213,8 +206,7 @@ internal partial class Module1
     internal unsafe static void FreeProgressDialogHandle(ProgressDialogHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         gCHandle.Free();
         *(long*)slot = 0L;
     }
@@ -223,8 +215,7 @@ internal partial class Module1
     internal unsafe static ProgressDialogHandleSlot* CopyProgressDialogHandle(ProgressDialogHandleSlot* slot, ProgressDialogHandleSlot* source)
     {
         IntPtr intPtr = new IntPtr(*(long*)source);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         IntPtr intPtr2 = (nint)System.Runtime.InteropServices.GCHandle.Alloc(gCHandle.Target);
         *(long*)slot = (long)intPtr2.ToPointer();
         return slot;
@@ -234,8 +225,7 @@ internal partial class Module1
     internal unsafe static DebugWorkspace GetDebugWorkspace(DebugWorkspaceHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         return (DebugWorkspace)gCHandle.Target;
     }
 
@@ -243,8 +233,7 @@ internal partial class Module1
     internal unsafe static DebugWorkspace ReadDebugWorkspace(DebugWorkspaceHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         return (DebugWorkspace)gCHandle.Target;
     }
 
@@ -253,8 +242,7 @@ internal partial class Module1
     internal unsafe static DebugWorkspaceHandleSlot* SetDebugWorkspace(DebugWorkspaceHandleSlot* slot, DebugWorkspace value)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         gCHandle.Target = value;
         return slot;
     }
@@ -264,8 +252,7 @@ internal partial class Module1
     internal unsafe static void FreeDebugWorkspaceHandle(DebugWorkspaceHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         gCHandle.Free();
         *(long*)slot = 0L;
     }
@@ -274,8 +261,7 @@ internal partial class Module1
     internal unsafe static DebugWorkspaceHandleSlot* CopyDebugWorkspaceHandle(DebugWorkspaceHandleSlot* slot, DebugWorkspaceHandleSlot* source)
     {
         IntPtr intPtr = new IntPtr(*(long*)source);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         IntPtr intPtr2 = (nint)System.Runtime.InteropServices.GCHandle.Alloc(gCHandle.Target);
         *(long*)slot = (long)intPtr2.ToPointer();
         return slot;
@@ -299,8 +285,7 @@ internal partial class Module1
     internal unsafe static EditWorkspace GetEditWorkspace2(EditWorkspaceHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         return (EditWorkspace)gCHandle.Target;
     }
 
@@ -309,8 +294,7 @@ internal partial class Module1
     internal unsafe static EditWorkspaceHandleSlot* SetEditWorkspace(EditWorkspaceHandleSlot* slot, EditWorkspace value)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         gCHandle.Target = value;
         return slot;
     }
@@ -361,7 +345,7 @@ internal partial class Module1
         {
             num = ulong.MaxValue;
             ptr = AllocateBigBlock(num);
-        } else if (num >= 4096L)
+        } else if (num >= BigAllocationThreshold)
         {
             ptr = AllocateBigBlock(num);
         } else if (num != 0L)
@@ -396,7 +380,7 @@ internal partial class Module1
         {
             num = ulong.MaxValue;
             ptr = AllocateBigBlock(num);
-        } else if (num >= 4096L)
+        } else if (num >= BigAllocationThreshold)
         {
             ptr = AllocateBigBlock(num);
         } else if (num != 0L)
@@ -418,11 +402,11 @@ internal partial class Module1
     {
         ulong num = _Count * 2;
         void* ptr;
-        if (9223372036854775807L < _Count)
+        if (long.MaxValue < _Count)
         {
             num = ulong.MaxValue;
             ptr = AllocateBigBlock(num);
-        } else if (num >= 4096L)
+        } else if (num >= BigAllocationThreshold)
         {
             ptr = AllocateBigBlock(num);
         } else if (num != 0L)
@@ -440,8 +424,7 @@ internal partial class Module1
     internal unsafe static void FreePreferencesHandle(PreferencesHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         gCHandle.Free();
         *(long*)slot = 0L;
     }
@@ -450,8 +433,7 @@ internal partial class Module1
     internal unsafe static PreferencesHandleSlot* CopyPreferencesHandle(PreferencesHandleSlot* slot, PreferencesHandleSlot* source)
     {
         IntPtr intPtr = new IntPtr(*(long*)source);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         IntPtr intPtr2 = (nint)System.Runtime.InteropServices.GCHandle.Alloc(gCHandle.Target);
         *(long*)slot = (long)intPtr2.ToPointer();
         return slot;
@@ -461,8 +443,7 @@ internal partial class Module1
     internal unsafe static Preferences GetPreferences(PreferencesHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         return (Preferences)gCHandle.Target;
     }
 
@@ -500,8 +481,7 @@ internal partial class Module1
     internal unsafe static Action<string, string, string> GetStatusCallback(StatusCallbackHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         return (Action<string, string, string>)gCHandle.Target;
     }
 
@@ -510,8 +490,7 @@ internal partial class Module1
     internal unsafe static void FreeStatusCallbackHandle(StatusCallbackHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         gCHandle.Free();
         *(long*)slot = 0L;
     }
@@ -520,8 +499,7 @@ internal partial class Module1
     internal unsafe static StatusCallbackHandleSlot* CopyStatusCallbackHandle(StatusCallbackHandleSlot* slot, StatusCallbackHandleSlot* source)
     {
         IntPtr intPtr = new IntPtr(*(long*)source);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         IntPtr intPtr2 = (nint)System.Runtime.InteropServices.GCHandle.Alloc(gCHandle.Target);
         *(long*)slot = (long)intPtr2.ToPointer();
         return slot;
@@ -536,8 +514,7 @@ internal partial class Module1
     internal unsafe static Action<string, string, string, string, bool, uint> GetUploadCallback(UploadCallbackHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         return (Action<string, string, string, string, bool, uint>)gCHandle.Target;
     }
 
@@ -546,8 +523,7 @@ internal partial class Module1
     internal unsafe static void FreeUploadCallbackHandle(UploadCallbackHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         gCHandle.Free();
         *(long*)slot = 0L;
     }
@@ -556,8 +532,7 @@ internal partial class Module1
     internal unsafe static UploadCallbackHandleSlot* CopyUploadCallbackHandle(UploadCallbackHandleSlot* slot, UploadCallbackHandleSlot* source)
     {
         IntPtr intPtr = new IntPtr(*(long*)source);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         IntPtr intPtr2 = (nint)System.Runtime.InteropServices.GCHandle.Alloc(gCHandle.Target);
         *(long*)slot = (long)intPtr2.ToPointer();
         return slot;
@@ -587,8 +562,7 @@ internal partial class Module1
     internal unsafe static ServerUploadUI GetServerUploadUI(ServerUploadHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         return (ServerUploadUI)gCHandle.Target;
     }
 
@@ -596,8 +570,7 @@ internal partial class Module1
     internal unsafe static ServerUploadUI ReadServerUploadUI(ServerUploadHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         return (ServerUploadUI)gCHandle.Target;
     }
 
@@ -606,8 +579,7 @@ internal partial class Module1
     internal unsafe static ServerUploadHandleSlot* SetServerUploadUI(ServerUploadHandleSlot* slot, ServerUploadUI value)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         gCHandle.Target = value;
         return slot;
     }
@@ -617,8 +589,7 @@ internal partial class Module1
     internal unsafe static void FreeServerUploadHandle(ServerUploadHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         gCHandle.Free();
         *(long*)slot = 0L;
     }
@@ -651,8 +622,7 @@ internal partial class Module1
     internal unsafe static WPFRefreshObjectOptionDlg GetRefreshOptionDlg(RefreshOptionHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         return (WPFRefreshObjectOptionDlg)gCHandle.Target;
     }
 
@@ -660,8 +630,7 @@ internal partial class Module1
     internal unsafe static WPFRefreshObjectOptionDlg ReadRefreshOptionDlg(RefreshOptionHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         return (WPFRefreshObjectOptionDlg)gCHandle.Target;
     }
 
@@ -670,8 +639,7 @@ internal partial class Module1
     internal unsafe static RefreshOptionHandleSlot* SetRefreshOptionDlg(RefreshOptionHandleSlot* slot, WPFRefreshObjectOptionDlg value)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         gCHandle.Target = value;
         return slot;
     }
@@ -681,8 +649,7 @@ internal partial class Module1
     internal unsafe static void FreeRefreshOptionHandle(RefreshOptionHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         gCHandle.Free();
         *(long*)slot = 0L;
     }
@@ -737,8 +704,7 @@ internal partial class Module1
     internal unsafe static ThemePickerUI GetThemePickerUI(ThemePickerHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         return (ThemePickerUI)gCHandle.Target;
     }
 
@@ -747,8 +713,7 @@ internal partial class Module1
     internal unsafe static ThemePickerHandleSlot* SetThemePickerUI(ThemePickerHandleSlot* slot, ThemePickerUI value)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         gCHandle.Target = value;
         return slot;
     }
@@ -758,8 +723,7 @@ internal partial class Module1
     internal unsafe static void FreeThemePickerHandle(ThemePickerHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         gCHandle.Free();
         *(long*)slot = 0L;
     }
@@ -792,8 +756,7 @@ internal partial class Module1
     internal unsafe static StyleNameDialog GetStyleNameDialog(StyleNameHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         return (StyleNameDialog)gCHandle.Target;
     }
 
@@ -802,8 +765,7 @@ internal partial class Module1
     internal unsafe static StyleNameHandleSlot* SetStyleNameDialog(StyleNameHandleSlot* slot, StyleNameDialog value)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         gCHandle.Target = value;
         return slot;
     }
@@ -813,8 +775,7 @@ internal partial class Module1
     internal unsafe static void FreeStyleNameHandle(StyleNameHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         gCHandle.Free();
         *(long*)slot = 0L;
     }
@@ -832,8 +793,7 @@ internal partial class Module1
     internal unsafe static ThemeNameDialog GetThemeNameDialog(ThemeNameHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         return (ThemeNameDialog)gCHandle.Target;
     }
 
@@ -842,8 +802,7 @@ internal partial class Module1
     internal unsafe static ThemeNameHandleSlot* SetThemeNameDialog(ThemeNameHandleSlot* slot, ThemeNameDialog value)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         gCHandle.Target = value;
         return slot;
     }
@@ -853,8 +812,7 @@ internal partial class Module1
     internal unsafe static void FreeThemeNameHandle(ThemeNameHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         gCHandle.Free();
         *(long*)slot = 0L;
     }
@@ -892,8 +850,7 @@ internal partial class Module1
     internal unsafe static HostFolder GetHostFolder(HostFolderHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         return (HostFolder)gCHandle.Target;
     }
 
@@ -901,8 +858,7 @@ internal partial class Module1
     internal unsafe static HostFolder ReadHostFolder(HostFolderHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         return (HostFolder)gCHandle.Target;
     }
 
@@ -911,8 +867,7 @@ internal partial class Module1
     internal unsafe static void FreeHostFolderHandle(HostFolderHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         gCHandle.Free();
         *(long*)slot = 0L;
     }
@@ -921,8 +876,7 @@ internal partial class Module1
     internal unsafe static UploadingItem GetUploadingItem(UploadingItemHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         return (UploadingItem)gCHandle.Target;
     }
 
@@ -930,8 +884,7 @@ internal partial class Module1
     internal unsafe static UploadingItem ReadUploadingItem(UploadingItemHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         return (UploadingItem)gCHandle.Target;
     }
 
@@ -940,8 +893,7 @@ internal partial class Module1
     internal unsafe static void FreeUploadingItemHandle(UploadingItemHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         gCHandle.Free();
         *(long*)slot = 0L;
     }
@@ -955,8 +907,7 @@ internal partial class Module1
     internal unsafe static ProgressCallback GetProgressCallback(ProgressCallbackHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         return (ProgressCallback)gCHandle.Target;
     }
 
@@ -964,8 +915,7 @@ internal partial class Module1
     internal unsafe static ProgressCallback ReadProgressCallback(ProgressCallbackHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         return (ProgressCallback)gCHandle.Target;
     }
 
@@ -974,8 +924,7 @@ internal partial class Module1
     internal unsafe static void FreeProgressCallbackHandle(ProgressCallbackHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         gCHandle.Free();
         *(long*)slot = 0L;
     }
@@ -984,8 +933,7 @@ internal partial class Module1
     internal unsafe static ProgressCallbackHandleSlot* CopyProgressCallbackHandle(ProgressCallbackHandleSlot* slot, ProgressCallbackHandleSlot* source)
     {
         IntPtr intPtr = new IntPtr(*(long*)source);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         IntPtr intPtr2 = (nint)System.Runtime.InteropServices.GCHandle.Alloc(gCHandle.Target);
         *(long*)slot = (long)intPtr2.ToPointer();
         return slot;
@@ -995,8 +943,7 @@ internal partial class Module1
     internal unsafe static FinishCallback GetFinishCallback(FinishCallbackHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         return (FinishCallback)gCHandle.Target;
     }
 
@@ -1005,8 +952,7 @@ internal partial class Module1
     internal unsafe static void FreeFinishCallbackHandle(FinishCallbackHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
-        System.Runtime.InteropServices.GCHandle gCHandle = default;
-        gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
         gCHandle.Free();
         *(long*)slot = 0L;
     }

@@ -156,7 +156,7 @@ internal partial class Module1
 			size = ulong.MaxValue;
 		}
 		void* ptr;
-		if (size >= 4096ul)
+		if (size >= BigAllocationThreshold)
 		{
 			ptr = buffer_new(size);
 		}
@@ -525,7 +525,7 @@ internal partial class Module1
 			size = ulong.MaxValue;
 		}
 		void* ptr;
-		if (size >= 4096ul)
+		if (size >= BigAllocationThreshold)
 		{
 			ptr = buffer_new(size);
 		}

@@ -25,7 +25,7 @@ internal partial class Module1
 
     internal static unsafe ulong MaxSizeAz(az* a)
     {
-        return 9223372036854775807L;
+        return long.MaxValue;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -40,7 +40,7 @@ internal partial class Module1
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
-        handle.Target = (object)t;
+        handle.Target = t;
         return a;
     }
 
@@ -58,9 +58,8 @@ internal partial class Module1
     internal static unsafe WindowHandle* CopyWindowHandle(WindowHandle* a, WindowHandle* r)
     {
         IntPtr value = new IntPtr(*(long*)r);
-        IntPtr value2;
         GCHandle handle = (GCHandle)value;
-        value2 = (IntPtr)GCHandle.Alloc(handle.Target);
+        IntPtr value2 = (IntPtr)GCHandle.Alloc(handle.Target);
         *(long*)a = (long)value2.ToPointer();
         return a;
     }
@@ -114,7 +113,7 @@ internal partial class Module1
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
-        handle.Target = (object)t;
+        handle.Target = t;
         return a;
     }
 
@@ -132,9 +131,8 @@ internal partial class Module1
     internal static unsafe CalcDialogHandle* CopyCalcDialogHandle(CalcDialogHandle* a, CalcDialogHandle* r)
     {
         IntPtr value = new IntPtr(*(long*)r);
-        IntPtr value2;
         GCHandle handle = (GCHandle)value;
-        value2 = (IntPtr)GCHandle.Alloc(handle.Target);
+        IntPtr value2 = (IntPtr)GCHandle.Alloc(handle.Target);
         *(long*)a = (long)value2.ToPointer();
         return a;
     }
@@ -168,9 +166,8 @@ internal partial class Module1
     internal static unsafe EditWorkspaceHandleSlot* CopyEditWorkspaceHandle(EditWorkspaceHandleSlot* a, EditWorkspaceHandleSlot* r)
     {
         IntPtr value = new IntPtr(*(long*)r);
-        IntPtr value2;
         GCHandle handle = (GCHandle)value;
-        value2 = (IntPtr)GCHandle.Alloc(handle.Target);
+        IntPtr value2 = (IntPtr)GCHandle.Alloc(handle.Target);
         *(long*)a = (long)value2.ToPointer();
         return a;
     }
@@ -189,9 +186,8 @@ internal partial class Module1
     internal static unsafe InteropHelperHandle* CopyInteropHelperHandle(InteropHelperHandle* a, InteropHelperHandle* r)
     {
         IntPtr value = new IntPtr(*(long*)r);
-        IntPtr value2;
         GCHandle handle = (GCHandle)value;
-        value2 = (IntPtr)GCHandle.Alloc(handle.Target);
+        IntPtr value2 = (IntPtr)GCHandle.Alloc(handle.Target);
         *(long*)a = (long)value2.ToPointer();
         return a;
     }
@@ -219,9 +215,8 @@ internal partial class Module1
     internal static unsafe FMWindowHandle* CopyFMWindowHandle(FMWindowHandle* a, FMWindowHandle* r)
     {
         IntPtr value = new IntPtr(*(long*)r);
-        IntPtr value2;
         GCHandle handle = (GCHandle)value;
-        value2 = (IntPtr)GCHandle.Alloc(handle.Target);
+        IntPtr value2 = (IntPtr)GCHandle.Alloc(handle.Target);
         *(long*)a = (long)value2.ToPointer();
         return a;
     }
@@ -314,7 +309,7 @@ internal partial class Module1
         {
             size = ulong.MaxValue;
         }
-        else if (size < 4096)
+        else if (size < BigAllocationThreshold)
         {
             return size != 0L ? (int*)@new(size) : null;
         }
@@ -406,7 +401,7 @@ internal partial class Module1
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
-        handle.Target = (object)t;
+        handle.Target = t;
         return a;
     }
 
@@ -435,7 +430,7 @@ internal partial class Module1
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
-        handle.Target = (object)t;
+        handle.Target = t;
         return a;
     }
 
@@ -461,7 +456,7 @@ internal partial class Module1
         {
             size = ulong.MaxValue;
         }
-        else if (size < 4096)
+        else if (size < BigAllocationThreshold)
         {
             return size != 0L ? (unistring*)@new(size) : null;
         }
@@ -490,7 +485,7 @@ internal partial class Module1
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
-        handle.Target = (object)t;
+        handle.Target = t;
         return a;
     }
 
@@ -508,9 +503,8 @@ internal partial class Module1
     internal static unsafe ManageSecurityHandle* CopyManageSecurityHandle(ManageSecurityHandle* a, ManageSecurityHandle* r)
     {
         IntPtr value = new IntPtr(*(long*)r);
-        IntPtr value2;
         GCHandle handle = (GCHandle)value;
-        value2 = (IntPtr)GCHandle.Alloc(handle.Target);
+        IntPtr value2 = (IntPtr)GCHandle.Alloc(handle.Target);
         *(long*)a = (long)value2.ToPointer();
         return a;
     }
@@ -544,7 +538,7 @@ internal partial class Module1
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
-        handle.Target = (object)t;
+        handle.Target = t;
         return a;
     }
 
@@ -693,7 +687,7 @@ internal partial class Module1
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
-        handle.Target = (object)t;
+        handle.Target = t;
         return a;
     }
 
@@ -738,7 +732,7 @@ internal partial class Module1
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
-        handle.Target = (object)t;
+        handle.Target = t;
         return a;
     }
 
@@ -783,7 +777,7 @@ internal partial class Module1
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
-        handle.Target = (object)t;
+        handle.Target = t;
         return a;
     }
 
@@ -828,7 +822,7 @@ internal partial class Module1
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
-        handle.Target = (object)t;
+        handle.Target = t;
         return a;
     }
 
@@ -873,7 +867,7 @@ internal partial class Module1
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle handle = (GCHandle)value;
-        handle.Target = (object)t;
+        handle.Target = t;
         return a;
     }
 
