@@ -38,7 +38,7 @@ internal static unsafe class Program
         string japanese = Thread.CurrentThread.CurrentCulture.Name;
         CAppServices services = new CAppServices();
         Module1.SetInteropAppServices(&services);
-        Console.WriteLine($"J1 start-up: exit list {end - first} of {Module1.__exit_list_size_app_domain}; language 7 -> {german}, 17 -> {japanese}; app services {FMWindow.appKeyGetter.GetType().Name}");
+        Console.WriteLine($"Start-up: exit list {end - first} of {Module1.__exit_list_size_app_domain}; language 7 -> {german}, 17 -> {japanese}; app services {FMWindow.appKeyGetter.GetType().Name}");
     }
 
     private static void Convert()
@@ -48,7 +48,7 @@ internal static unsafe class Program
         string back = TypeConverter.ConvertFromUnistring(&text);
         unistring.Destroy(&text);
         byte* bytes = stackalloc byte[] { 1, 2, 3 };
-        Console.WriteLine($"J2 conversion: native \"Grüße, world\" -> \"{back}\"; 3 native bytes -> [{string.Join(", ", TypeConverter.ConvertFromByte(bytes, 3))}]; destroyed -> {TypeConverter.ConvertFromUnistring(&text) ?? "null"}");
+        Console.WriteLine($"Conversion: native \"Grüße, world\" -> \"{back}\"; 3 native bytes -> [{string.Join(", ", TypeConverter.ConvertFromByte(bytes, 3))}]; destroyed -> {TypeConverter.ConvertFromUnistring(&text) ?? "null"}");
     }
 
     private static void Marshal()
@@ -61,7 +61,7 @@ internal static unsafe class Program
         context._clean_up_list.AddLast(new NativeBufferHolder(&narrow, "narrow text"));
         both = new string((char*)wide) + "\" and \"" + new string(narrow);
         context.Dispose();
-        Console.WriteLine($"J3 marshalling: \"{both}\" held by a context of {context._clean_up_list.Count} until its Dispose");
+        Console.WriteLine($"Marshalling: \"{both}\" held by a context of {context._clean_up_list.Count} until its Dispose");
     }
 
     private static void KeepInCells()
@@ -74,7 +74,7 @@ internal static unsafe class Program
         bool same = Module1.GetCalcDialog(&cell) == dialog && Module1.GetCalcDialogCopy(&copy) == dialog;
         Module1.FreeCalcDialogHandle(&cell);
         Module1.FreeCalcDialogHandle(&copy);
-        Console.WriteLine($"J4 handle cells: a dialog set in a cell reads back {(same ? "the same" : "another")} from it and its copy; freed cells hold {*(long*)&cell} and {*(long*)&copy}");
+        Console.WriteLine($"Handle cells: a dialog set in a cell reads back {(same ? "the same" : "another")} from it and its copy; freed cells hold {*(long*)&cell} and {*(long*)&copy}");
     }
 
     private static string PathOf(void* block)
@@ -97,7 +97,7 @@ internal static unsafe class Program
         {
             saturated = "refused";
         }
-        Console.WriteLine($"J5 container memory: int array of 3 -> {PathOf(three)} path, of 2000 -> {PathOf(many)} path, of 2^62 -> {saturated}");
+        Console.WriteLine($"Container memory: int array of 3 -> {PathOf(three)} path, of 2000 -> {PathOf(many)} path, of 2^62 -> {saturated}");
         Module1.DeleteMemory(three, 12);
         Module1.DeleteMemory(many, 8000);
     }
@@ -115,7 +115,7 @@ internal static unsafe class Program
         SegmentedBarModel bar = new SegmentedBarModel { m_count = 3, m_currentIndex = 1 };
         ManagedSegmentsInteropModel segments = new ManagedSegmentsInteropModel(new List<SegmentTypeListItemModel>());
         segments.SetCppModel(&bar);
-        Console.WriteLine($"J6 button bar: BorderStyle set to 2 reads {border}, glyph size {glyphSize}, notices {string.Join(", ", notices)}; " +
+        Console.WriteLine($"Button bar: BorderStyle set to 2 reads {border}, glyph size {glyphSize}, notices {string.Join(", ", notices)}; " +
             $"disconnected: BorderStyle {(int)buttonModel.BorderStyle}, GlyphSize {buttonModel.GlyphSize}; " +
             $"3 segments, second current: Count {segments.Count}, CurrentIndex {segments.CurrentIndex}, HasPreviousNextObject {segments.HasPreviousNextObject}");
     }
@@ -129,7 +129,7 @@ internal static unsafe class Program
         HWND__ closing, next;
         IEditWorkspaceModel workspace;
         new EditWorkspaceManagedModel(&workspace).ClosingWindow((IntPtr)(&closing), (IntPtr)(&next));
-        Console.WriteLine($"J7 model wrappers: a native error of 1 reference disposed twice holds {native.m_refCount}; closing window hands the focus on: {Module1.sFocusedWindow == &next}");
+        Console.WriteLine($"Model wrappers: a native error of 1 reference disposed twice holds {native.m_refCount}; closing window hands the focus on: {Module1.sFocusedWindow == &next}");
     }
 
     private static void WindowHooks()
@@ -146,6 +146,6 @@ internal static unsafe class Program
         {
             thrown = e.GetType().Name;
         }
-        Console.WriteLine($"J8 window hooks: runtime class {new string(first->m_lpszClassName)} answered {(first == second ? "the same" : "another")} twice; E_OUTOFMEMORY throws {thrown}");
+        Console.WriteLine($"Window hooks: runtime class {new string(first->m_lpszClassName)} answered {(first == second ? "the same" : "another")} twice; E_OUTOFMEMORY throws {thrown}");
     }
 }

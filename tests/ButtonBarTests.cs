@@ -5,7 +5,7 @@ using ClientUI_ButtonBar;
 using WindowsUI;
 using Xunit;
 
-// J6: the button bar's view models read and write through the native models.
+// The button bar's view models read and write through the native models.
 public class ButtonBarTests
 {
     private static List<string> Notices(INotifyPropertyChanged model)

@@ -2,7 +2,7 @@ using System;
 using Draco;
 using Xunit;
 
-// J5: the memory of native containers: arrays, list nodes, moves, range clears and releases.
+// The memory of native containers: arrays, list nodes, moves, range clears and releases.
 public class ContainerMemoryTests
 {
     // A block of the large path is 32-byte aligned with the allocator's sentinel before it.

@@ -3,7 +3,7 @@ using System.Security;
 using Draco;
 using Xunit;
 
-// J2: native strings, secure strings and byte buffers become managed values.
+// Native strings, secure strings and byte buffers become managed values.
 public class ConversionTests
 {
     [Fact]

@@ -5,7 +5,7 @@ using System.Threading;
 using WindowsUI;
 using Xunit;
 
-// J4: the GCHandle cells through which native code keeps managed objects alive.
+// The GCHandle cells through which native code keeps managed objects alive.
 public class HandleCellTests
 {
     [Fact]

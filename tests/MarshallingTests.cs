@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using msclr.interop;
 using Xunit;
 
-// J3: a marshal_context keeps what it marshalled for one scope and disposes it at the end.
+// A marshal_context keeps what it marshalled for one scope and disposes it at the end.
 public class MarshallingTests
 {
     private sealed class Recorder : IDisposable

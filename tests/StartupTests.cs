@@ -8,7 +8,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// J1: what the host calls when it starts the binding.
+// What the host calls when it starts the binding.
 public class StartupTests
 {
     [Fact]

@@ -2,7 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using Xunit;
 
-// J8: the hooks of the binding's MFC interop windows.
+// The hooks of the binding's MFC interop windows.
 public class WindowHookTests
 {
     [Fact]

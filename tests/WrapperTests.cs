@@ -2,7 +2,7 @@ using System;
 using WindowsUI.Scripting;
 using Xunit;
 
-// J7: the wrappers of the host's native models.
+// The wrappers of the host's native models.
 public class WrapperTests
 {
     [Fact]
