@@ -41,7 +41,7 @@ internal class ManagedButtonInteropModel : IManagedButtonModel, INotifyPropertyC
         mCppController = cppController;
         mCppContextHUD = contextHUD;
         // As in the popover model, the nested calc-properties model wraps the same native object.
-        mManagedCalcProperties = new ManagedCalcPropertiesInteropModel((CalcPropertiesModel*)(void*)cppModel);
+        mManagedCalcProperties = new ManagedCalcPropertiesInteropModel((CalcPropertiesModel*)cppModel);
         mManagedAvailableStepActionTypes = availableStepActionTypes;
         mMangedAvailableScriptOptionTypes = availableScriptOptionTypes;
     }
@@ -239,11 +239,7 @@ internal class ManagedButtonInteropModel : IManagedButtonModel, INotifyPropertyC
     {
         // The nested model is disconnected before this object's pointers are cleared, so it drops
         // its own native pointer as well.
-        ManagedCalcPropertiesInteropModel managedCalcPropertiesInteropModel = mManagedCalcProperties;
-        if (managedCalcPropertiesInteropModel != null)
-        {
-            managedCalcPropertiesInteropModel.Disconnect();
-        }
+        mManagedCalcProperties?.Disconnect();
 
         mCppModel = null;
         // mCppContextHUD is left as it is here.

@@ -26,7 +26,7 @@ internal class ManagedPopoverInteropModel : IManagedPopoverModel, INotifyPropert
         mCppModel = cppModel;
         // The same pointer value is cast here, so both wrappers point at one native object.
         // Disconnecting only one of them would leave the other still reaching it.
-        mManagedCalcProperties = new ManagedCalcPropertiesInteropModel((CalcPropertiesModel*)(void*)cppModel);
+        mManagedCalcProperties = new ManagedCalcPropertiesInteropModel((CalcPropertiesModel*)cppModel);
     }
 
     private void ReleaseResources()
@@ -67,18 +67,8 @@ internal class ManagedPopoverInteropModel : IManagedPopoverModel, INotifyPropert
         get
         {
             // Reads false once disconnected.
-            bool result;
             PopoverModel* ptr = mCppModel;
-            if (ptr != null)
-            {
-                result = Module1.GetPopoverShowTitleBar(ptr);
-            }
-            else
-            {
-                result = false;
-            }
-
-            return result;
+            return ptr != null && Module1.GetPopoverShowTitleBar(ptr);
         }
         [param: MarshalAs(UnmanagedType.U1)]
         set
@@ -106,11 +96,7 @@ internal class ManagedPopoverInteropModel : IManagedPopoverModel, INotifyPropert
 
     public unsafe void Disconnect()
     {
-        ManagedCalcPropertiesInteropModel managedCalcPropertiesInteropModel = mManagedCalcProperties;
-        if (managedCalcPropertiesInteropModel != null)
-        {
-            managedCalcPropertiesInteropModel.Disconnect();
-        }
+        mManagedCalcProperties?.Disconnect();
 
         mCppModel = null;
     }

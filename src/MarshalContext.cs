@@ -151,12 +151,12 @@ namespace msclr.interop
 
 		private unsafe void __dtor__ptr()
 		{
-			Module1.FreeMemory((void*)_ptr);
+			Module1.FreeMemory(_ptr);
 		}
 
 		private unsafe void __finalize__ptr()
 		{
-			Module1.FreeMemory((void*)_ptr);
+			Module1.FreeMemory(_ptr);
 		}
 
 		/// <summary>
@@ -167,7 +167,7 @@ namespace msclr.interop
 		{
 			if (disposing)
 			{
-				Module1.FreeMemory((void*)_ptr);
+				Module1.FreeMemory(_ptr);
 			}
 			else
 			{
@@ -193,8 +193,7 @@ namespace msclr.interop
 		/// </summary>
 		public unsafe MarshaledString(ushort** _to_object, string _from_object)
 		{
-			nint ip = Marshal.StringToHGlobalUni(_from_object);
-			_ip = ip;
+			_ip = Marshal.StringToHGlobalUni(_from_object);
 			*(long*)_to_object = (long)((IntPtr)_ip).ToPointer();
 		}
 

@@ -142,7 +142,7 @@ internal partial class Module1
     {
         if (_Dealloc)
         {
-            DeleteMemory((void*)buffer, 16uL);
+            DeleteMemory(buffer, 16uL);
         }
     }
 
@@ -641,12 +641,12 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void DeallocateListNode(std.ListAllocator* _Al, std.ListNodePtr* _Ptr)
     {
-        DeleteMemory((void*)_Ptr, 32uL);
+        DeleteMemory(_Ptr, 32uL);
     }
 
     internal unsafe static void DeallocateListHead(std.ListHeadAllocator* _Al, std.ListHeadPtr* _Ptr)
     {
-        DeleteMemory((void*)_Ptr, 40uL);
+        DeleteMemory(_Ptr, 40uL);
     }
 
     /// <summary>
@@ -857,8 +857,8 @@ internal partial class Module1
             if (comboBoxItem != null)
             {
                 // The old state is read before the assignment below so the caller can restore it.
-                result = ((comboBoxItem.IsEnabled == true) ? 1 : 0);
-                comboBoxItem.IsEnabled = ((enabled != 0) ? true : false);
+                result = (comboBoxItem.IsEnabled ? 1 : 0);
+                comboBoxItem.IsEnabled = enabled != 0;
             }
         }
 
@@ -878,7 +878,7 @@ internal partial class Module1
             System.Windows.Controls.ComboBoxItem comboBoxItem = comboBox.Items[position] as System.Windows.Controls.ComboBoxItem;
             if (comboBoxItem != null)
             {
-                result = ((comboBoxItem.IsEnabled == true) ? 1 : 0);
+                result = (comboBoxItem.IsEnabled ? 1 : 0);
             }
         }
 
@@ -931,21 +931,18 @@ internal partial class Module1
     internal unsafe static CObject* CreateListCtrl()
     {
         WPFCListCtrl* listCtrl = (WPFCListCtrl*)AllocateMemory(320uL);
-        WPFCListCtrl* result;
         try
         {
             // A failed allocation returns null without running the constructor.
-            result = (listCtrl == null) ? null : ConstructListCtrl(listCtrl);
+            return (CObject*)((listCtrl == null) ? null : ConstructListCtrl(listCtrl));
         }
         catch
         {
             // If construction throws, the raw block is released before the exception is rethrown,
             // so nothing leaks.
-            DeleteMemory((void*)listCtrl);
+            DeleteMemory(listCtrl);
             throw;
         }
-
-        return (CObject*)result;
     }
 
     internal unsafe static CRuntimeClass* GetLinkRuntimeClass()
@@ -1227,19 +1224,16 @@ internal partial class Module1
             size = ulong.MaxValue;
         }
 
-        void* result;
         // Requests under 4096 bytes use the plain allocator, and a count of 0 returns null without
         // allocating.
         if (size < BigAllocationThreshold)
         {
-            result = ((size != 0L) ? AllocateMemory(size) : null);
+            return (std.ListNodePtr*)((size != 0L) ? AllocateMemory(size) : null);
         } else
         {
             // Requests of 4096 bytes or more, including the saturated size, go to
             // AllocateLargeBlock.
-            result = AllocateLargeBlock(size);
+            return (std.ListNodePtr*)AllocateLargeBlock(size);
         }
-
-        return (std.ListNodePtr*)result;
     }
 }

@@ -48,10 +48,10 @@ internal partial class Module1
         if (2305843009213693951L < _Count)
         {
             num = ulong.MaxValue;
-            ptr = AllocateBigBlock(num);
+            ptr = AllocateLargeBlock(num);
         } else if (num >= BigAllocationThreshold)
         {
-            ptr = AllocateBigBlock(num);
+            ptr = AllocateLargeBlock(num);
         } else if (num != 0L)
         {
             ptr = @new(num);
@@ -344,10 +344,10 @@ internal partial class Module1
         if (2305843009213693951L < _Count)
         {
             num = ulong.MaxValue;
-            ptr = AllocateBigBlock(num);
+            ptr = AllocateLargeBlock(num);
         } else if (num >= BigAllocationThreshold)
         {
-            ptr = AllocateBigBlock(num);
+            ptr = AllocateLargeBlock(num);
         } else if (num != 0L)
         {
             ptr = @new(num);
@@ -379,10 +379,10 @@ internal partial class Module1
         if (2305843009213693951L < _Count)
         {
             num = ulong.MaxValue;
-            ptr = AllocateBigBlock(num);
+            ptr = AllocateLargeBlock(num);
         } else if (num >= BigAllocationThreshold)
         {
-            ptr = AllocateBigBlock(num);
+            ptr = AllocateLargeBlock(num);
         } else if (num != 0L)
         {
             ptr = @new(num);
@@ -405,10 +405,10 @@ internal partial class Module1
         if (long.MaxValue < _Count)
         {
             num = ulong.MaxValue;
-            ptr = AllocateBigBlock(num);
+            ptr = AllocateLargeBlock(num);
         } else if (num >= BigAllocationThreshold)
         {
-            ptr = AllocateBigBlock(num);
+            ptr = AllocateLargeBlock(num);
         } else if (num != 0L)
         {
             ptr = @new(num);

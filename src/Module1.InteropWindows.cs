@@ -260,10 +260,9 @@ internal partial class Module1
 		if (msg == 135)
 		{
 			handled = true;
-			IntPtr result = new IntPtr(135);
-			return result;
+			return new IntPtr(135);
 		}
-		return new IntPtr(0);
+		return IntPtr.Zero;
 	}
 
 	internal static unsafe CRuntimeClass* getInteropWndRuntimeClass()
@@ -542,10 +541,10 @@ internal partial class Module1
 
 	internal static unsafe void deallocateListNode(std.ListNodeAllocator* _Al, std.ListNode* _Ptr)
 	{
-		delete((void*)_Ptr, 40ul);
+		delete(_Ptr, 40ul);
 	}
 
-	internal static unsafe void constructListNode(std.ListNodeBuilder* _this, std._Not_a_node_tag A_0)
+	internal static unsafe void constructListNode(std.ListNodeBuilder* _this, std._Not_a_node_tag tag)
 	{
 	}
 

@@ -313,7 +313,7 @@ internal partial class Module1
         {
             return size != 0L ? (int*)@new(size) : null;
         }
-        return (int*)AllocateBigBlock(size);
+        return (int*)AllocateLargeBlock(size);
     }
 
     internal static unsafe INativeEventHandler* GetNativeEventHandler(InteropWnd* a)
@@ -460,7 +460,7 @@ internal partial class Module1
         {
             return size != 0L ? (unistring*)@new(size) : null;
         }
-        return (unistring*)AllocateBigBlock(size);
+        return (unistring*)AllocateLargeBlock(size);
     }
 
     [SecuritySafeCritical]

@@ -141,8 +141,8 @@ namespace WPFC
                 if (lviewItem != null)
                 {
                     var lview = WPFCHelper.FindVisualParent(lviewItem, typeof(ListView)) as ListView;
-                    if ((lview as System.Windows.Controls.ListView).SelectionMode == System.Windows.Controls.SelectionMode.Extended &&
-                        (lview as System.Windows.Controls.ListView).SelectedItems.Count > 1)
+                    if (lview.SelectionMode == System.Windows.Controls.SelectionMode.Extended &&
+                        lview.SelectedItems.Count > 1)
                     {
                         OnMouseLeftButtonDownImage(sender, e);
                         e.Handled = true;

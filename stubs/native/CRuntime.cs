@@ -54,7 +54,7 @@ internal partial class Module1
     /// sentinel in the 16 bytes before it. A size that can't take the header (the saturated
     /// ulong.MaxValue) throws, as bad_array_new_length does.
     /// </summary>
-    internal static unsafe void* AllocateBigBlock(ulong size)
+    internal static unsafe void* AllocateLargeBlock(ulong size)
     {
         ulong blockSize = size + NonUserSize;
         if (blockSize <= size)
@@ -70,12 +70,7 @@ internal partial class Module1
 
     internal static unsafe void* buffer_new(ulong size)
     {
-        return AllocateBigBlock(size);
-    }
-
-    internal static unsafe void* AllocateLargeBlock(ulong size)
-    {
-        return AllocateBigBlock(size);
+        return AllocateLargeBlock(size);
     }
 
     /// <summary>
@@ -88,7 +83,7 @@ internal partial class Module1
         {
             return null;
         }
-        return (size < BigAllocationThreshold) ? @new(size) : AllocateBigBlock(size);
+        return (size < BigAllocationThreshold) ? @new(size) : AllocateLargeBlock(size);
     }
 
     internal static unsafe void delete(void* p)
