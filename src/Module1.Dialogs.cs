@@ -18,8 +18,8 @@ internal partial class Module1
     {
         IntPtr intPtr = new IntPtr(*(long*)source);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-        IntPtr intPtr2 = (nint)System.Runtime.InteropServices.GCHandle.Alloc(gCHandle.Target);
-        *(long*)slot = (long)intPtr2.ToPointer();
+        IntPtr copy = (nint)System.Runtime.InteropServices.GCHandle.Alloc(gCHandle.Target);
+        *(long*)slot = (long)copy.ToPointer();
         return slot;
     }
 
@@ -165,8 +165,8 @@ internal partial class Module1
     {
         IntPtr intPtr = new IntPtr(*(long*)source);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-        IntPtr intPtr2 = (nint)System.Runtime.InteropServices.GCHandle.Alloc(gCHandle.Target);
-        *(long*)slot = (long)intPtr2.ToPointer();
+        IntPtr copy = (nint)System.Runtime.InteropServices.GCHandle.Alloc(gCHandle.Target);
+        *(long*)slot = (long)copy.ToPointer();
         return slot;
     }
 
@@ -216,8 +216,8 @@ internal partial class Module1
     {
         IntPtr intPtr = new IntPtr(*(long*)source);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-        IntPtr intPtr2 = (nint)System.Runtime.InteropServices.GCHandle.Alloc(gCHandle.Target);
-        *(long*)slot = (long)intPtr2.ToPointer();
+        IntPtr copy = (nint)System.Runtime.InteropServices.GCHandle.Alloc(gCHandle.Target);
+        *(long*)slot = (long)copy.ToPointer();
         return slot;
     }
 
@@ -262,8 +262,8 @@ internal partial class Module1
     {
         IntPtr intPtr = new IntPtr(*(long*)source);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-        IntPtr intPtr2 = (nint)System.Runtime.InteropServices.GCHandle.Alloc(gCHandle.Target);
-        *(long*)slot = (long)intPtr2.ToPointer();
+        IntPtr copy = (nint)System.Runtime.InteropServices.GCHandle.Alloc(gCHandle.Target);
+        *(long*)slot = (long)copy.ToPointer();
         return slot;
     }
 
@@ -282,7 +282,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal unsafe static EditWorkspace GetEditWorkspace2(EditWorkspaceHandleSlot* slot)
+    internal unsafe static EditWorkspace ReadEditWorkspace(EditWorkspaceHandleSlot* slot)
     {
         IntPtr intPtr = new IntPtr(*(long*)slot);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -434,8 +434,8 @@ internal partial class Module1
     {
         IntPtr intPtr = new IntPtr(*(long*)source);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-        IntPtr intPtr2 = (nint)System.Runtime.InteropServices.GCHandle.Alloc(gCHandle.Target);
-        *(long*)slot = (long)intPtr2.ToPointer();
+        IntPtr copy = (nint)System.Runtime.InteropServices.GCHandle.Alloc(gCHandle.Target);
+        *(long*)slot = (long)copy.ToPointer();
         return slot;
     }
 
@@ -500,8 +500,8 @@ internal partial class Module1
     {
         IntPtr intPtr = new IntPtr(*(long*)source);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-        IntPtr intPtr2 = (nint)System.Runtime.InteropServices.GCHandle.Alloc(gCHandle.Target);
-        *(long*)slot = (long)intPtr2.ToPointer();
+        IntPtr copy = (nint)System.Runtime.InteropServices.GCHandle.Alloc(gCHandle.Target);
+        *(long*)slot = (long)copy.ToPointer();
         return slot;
     }
 
@@ -533,8 +533,8 @@ internal partial class Module1
     {
         IntPtr intPtr = new IntPtr(*(long*)source);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-        IntPtr intPtr2 = (nint)System.Runtime.InteropServices.GCHandle.Alloc(gCHandle.Target);
-        *(long*)slot = (long)intPtr2.ToPointer();
+        IntPtr copy = (nint)System.Runtime.InteropServices.GCHandle.Alloc(gCHandle.Target);
+        *(long*)slot = (long)copy.ToPointer();
         return slot;
     }
 
@@ -934,8 +934,8 @@ internal partial class Module1
     {
         IntPtr intPtr = new IntPtr(*(long*)source);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
-        IntPtr intPtr2 = (nint)System.Runtime.InteropServices.GCHandle.Alloc(gCHandle.Target);
-        *(long*)slot = (long)intPtr2.ToPointer();
+        IntPtr copy = (nint)System.Runtime.InteropServices.GCHandle.Alloc(gCHandle.Target);
+        *(long*)slot = (long)copy.ToPointer();
         return slot;
     }
 

@@ -59,8 +59,8 @@ internal partial class Module1
     {
         IntPtr value = new IntPtr(*(long*)r);
         GCHandle handle = (GCHandle)value;
-        IntPtr value2 = (IntPtr)GCHandle.Alloc(handle.Target);
-        *(long*)a = (long)value2.ToPointer();
+        IntPtr copy = (IntPtr)GCHandle.Alloc(handle.Target);
+        *(long*)a = (long)copy.ToPointer();
         return a;
     }
 
@@ -132,8 +132,8 @@ internal partial class Module1
     {
         IntPtr value = new IntPtr(*(long*)r);
         GCHandle handle = (GCHandle)value;
-        IntPtr value2 = (IntPtr)GCHandle.Alloc(handle.Target);
-        *(long*)a = (long)value2.ToPointer();
+        IntPtr copy = (IntPtr)GCHandle.Alloc(handle.Target);
+        *(long*)a = (long)copy.ToPointer();
         return a;
     }
 
@@ -167,8 +167,8 @@ internal partial class Module1
     {
         IntPtr value = new IntPtr(*(long*)r);
         GCHandle handle = (GCHandle)value;
-        IntPtr value2 = (IntPtr)GCHandle.Alloc(handle.Target);
-        *(long*)a = (long)value2.ToPointer();
+        IntPtr copy = (IntPtr)GCHandle.Alloc(handle.Target);
+        *(long*)a = (long)copy.ToPointer();
         return a;
     }
 
@@ -187,8 +187,8 @@ internal partial class Module1
     {
         IntPtr value = new IntPtr(*(long*)r);
         GCHandle handle = (GCHandle)value;
-        IntPtr value2 = (IntPtr)GCHandle.Alloc(handle.Target);
-        *(long*)a = (long)value2.ToPointer();
+        IntPtr copy = (IntPtr)GCHandle.Alloc(handle.Target);
+        *(long*)a = (long)copy.ToPointer();
         return a;
     }
 
@@ -216,8 +216,8 @@ internal partial class Module1
     {
         IntPtr value = new IntPtr(*(long*)r);
         GCHandle handle = (GCHandle)value;
-        IntPtr value2 = (IntPtr)GCHandle.Alloc(handle.Target);
-        *(long*)a = (long)value2.ToPointer();
+        IntPtr copy = (IntPtr)GCHandle.Alloc(handle.Target);
+        *(long*)a = (long)copy.ToPointer();
         return a;
     }
 
@@ -504,8 +504,8 @@ internal partial class Module1
     {
         IntPtr value = new IntPtr(*(long*)r);
         GCHandle handle = (GCHandle)value;
-        IntPtr value2 = (IntPtr)GCHandle.Alloc(handle.Target);
-        *(long*)a = (long)value2.ToPointer();
+        IntPtr copy = (IntPtr)GCHandle.Alloc(handle.Target);
+        *(long*)a = (long)copy.ToPointer();
         return a;
     }
 
