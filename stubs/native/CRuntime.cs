@@ -274,87 +274,10 @@ internal partial class Module1
         DestroyVector((NativeVectorBuffer*)target);
     }
 
-    internal static unsafe void DestroyVector(dx* vector)
-    {
-        ReleaseVector(vector);
-    }
-
-    internal static unsafe void DestroyVector(ShortList* vector)
-    {
-        ReleaseVector(vector);
-    }
-
-    internal static unsafe void DestroyVector(IntList* vector)
-    {
-        ReleaseVector(vector);
-    }
-
-    internal static unsafe void DestroyVector(ea* vector)
-    {
-        ReleaseVector(vector);
-    }
-
-    internal static unsafe void DestroyVector(ew* vector)
-    {
-        ReleaseVector(vector);
-    }
-
-    internal static unsafe void DestroyVector(ex* vector)
-    {
-        ReleaseVector(vector);
-    }
-
-    internal static unsafe void DestroyVector(LayoutNodeList* vector)
-    {
-        ReleaseVector(vector);
-    }
-
-    internal static unsafe void DestroyVector(ViewList* vector)
-    {
-        ReleaseVector(vector);
-    }
-
-    internal static unsafe void DestroyVector(NodeList* vector)
-    {
-        ReleaseVector(vector);
-    }
-
-    internal static unsafe void DestroyVector(SegmentList* vector)
-    {
-        ReleaseVector(vector);
-    }
-
-    internal static unsafe void DestroyVector(SlotList* vector)
-    {
-        ReleaseVector(vector);
-    }
-
-    internal static unsafe void DestroyVector(BucketList* vector)
-    {
-        ReleaseVector(vector);
-    }
-
-    internal static unsafe void DestroyVector(JlList* vector)
-    {
-        ReleaseVector(vector);
-    }
-
-    internal static unsafe void DestroyVector(JuList* vector)
-    {
-        ReleaseVector(vector);
-    }
-
-    internal static unsafe void DestroyVector(JvList* vector)
-    {
-        ReleaseVector(vector);
-    }
-
-    internal static unsafe void DestroyVector(NcList* vector)
-    {
-        ReleaseVector(vector);
-    }
-
-    internal static unsafe void DestroyVector(nf* vector)
+    /// <summary>
+    /// The destructor of a vector whose elements own nothing.
+    /// </summary>
+    internal static unsafe void DestroyVector<T>(T* vector) where T : unmanaged
     {
         ReleaseVector(vector);
     }
