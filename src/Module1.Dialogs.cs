@@ -43,21 +43,21 @@ internal partial class Module1
 
     internal unsafe static ILayoutNode** AllocLayoutNodes(LayoutNodeAllocator* allocator, ulong _Count)
     {
-        ulong num = _Count * 8;
+        ulong size = _Count * 8;
         void* ptr;
         if (2305843009213693951L < _Count)
         {
-            num = ulong.MaxValue;
-            ptr = AllocateLargeBlock(num);
-        } else if (num >= BigAllocationThreshold)
+            size = ulong.MaxValue;
+            ptr = AllocateLargeBlock(size);
+        } else if (size >= BigAllocationThreshold)
         {
-            ptr = AllocateLargeBlock(num);
-        } else if (num != 0L)
+            ptr = AllocateLargeBlock(size);
+        } else if (size != 0L)
         {
-            ptr = @new(num);
+            ptr = @new(size);
         } else
         {
-            ptr = default;
+            ptr = null;
         }
         return (ILayoutNode**)ptr;
     }
@@ -339,21 +339,21 @@ internal partial class Module1
 
     internal unsafe static IScriptView** AllocViewArray(ViewAllocator* allocator, ulong _Count)
     {
-        ulong num = _Count * 8;
+        ulong size = _Count * 8;
         void* ptr;
         if (2305843009213693951L < _Count)
         {
-            num = ulong.MaxValue;
-            ptr = AllocateLargeBlock(num);
-        } else if (num >= BigAllocationThreshold)
+            size = ulong.MaxValue;
+            ptr = AllocateLargeBlock(size);
+        } else if (size >= BigAllocationThreshold)
         {
-            ptr = AllocateLargeBlock(num);
-        } else if (num != 0L)
+            ptr = AllocateLargeBlock(size);
+        } else if (size != 0L)
         {
-            ptr = @new(num);
+            ptr = @new(size);
         } else
         {
-            ptr = default;
+            ptr = null;
         }
         return (IScriptView**)ptr;
     }
@@ -374,21 +374,21 @@ internal partial class Module1
 
     internal unsafe static IScriptNode** AllocNodeArray(NodeAllocator* allocator, ulong _Count)
     {
-        ulong num = _Count * 8;
+        ulong size = _Count * 8;
         void* ptr;
         if (2305843009213693951L < _Count)
         {
-            num = ulong.MaxValue;
-            ptr = AllocateLargeBlock(num);
-        } else if (num >= BigAllocationThreshold)
+            size = ulong.MaxValue;
+            ptr = AllocateLargeBlock(size);
+        } else if (size >= BigAllocationThreshold)
         {
-            ptr = AllocateLargeBlock(num);
-        } else if (num != 0L)
+            ptr = AllocateLargeBlock(size);
+        } else if (size != 0L)
         {
-            ptr = @new(num);
+            ptr = @new(size);
         } else
         {
-            ptr = default;
+            ptr = null;
         }
         return (IScriptNode**)ptr;
     }
@@ -400,21 +400,21 @@ internal partial class Module1
 
     internal unsafe static short* AllocShortArray(ShortAllocator* allocator, ulong _Count)
     {
-        ulong num = _Count * 2;
+        ulong size = _Count * 2;
         void* ptr;
         if (long.MaxValue < _Count)
         {
-            num = ulong.MaxValue;
-            ptr = AllocateLargeBlock(num);
-        } else if (num >= BigAllocationThreshold)
+            size = ulong.MaxValue;
+            ptr = AllocateLargeBlock(size);
+        } else if (size >= BigAllocationThreshold)
         {
-            ptr = AllocateLargeBlock(num);
-        } else if (num != 0L)
+            ptr = AllocateLargeBlock(size);
+        } else if (size != 0L)
         {
-            ptr = @new(num);
+            ptr = @new(size);
         } else
         {
-            ptr = default;
+            ptr = null;
         }
         return (short*)ptr;
     }
